@@ -1004,7 +1004,7 @@ namespace Parser.DTO
 
                                 // Recognised issue states are copied through as single letters. An
                                 // unlisted letter leaves out EstadoEmision from the record.
-                                switch (profPosturas20.EstadoEmision[0])
+                                switch ((char)profPosturas20.EstadoEmision[0])
                                 {
                                     case 'C':
                                         ResultTable["EstadoEmision"] = "C";
@@ -1192,7 +1192,7 @@ namespace Parser.DTO
                                     ResultTable["Lado"] = "1";
                                 }
 
-                                switch (profPosturas10.EstadoEmision[0])
+                                switch ((char)profPosturas10.EstadoEmision[0])
                                 {
                                     case 'C':
                                         ResultTable["EstadoEmision"] = "C";
@@ -1904,7 +1904,7 @@ namespace Parser.DTO
                             }
 
                             break;
-                        case DataStructs.StructuredDataType.TORRIRIAHecho:
+                        case DataStructs.StructuredDataType.TORRIRIAHechoMercadoCapitales:
                             DataStructs.HechoMercadoTORRIRIA oTORRIRIAHecho = (DataStructs.HechoMercadoTORRIRIA)this.structuredData;
 
                             ResultTable["TipoPaquete"] = "TORRIRIAHecho";

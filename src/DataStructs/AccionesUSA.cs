@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Utils;
+using Parser.Utils;
 
 namespace Parser.DTO.DataStructs
 {
@@ -8,6 +8,7 @@ namespace Parser.DTO.DataStructs
     {
         public int CuantosValores; /* 0 */
         public List<AccionesUSAItem> accionesUSAItems;
+        private int HeaderTotalBytes_variable = -1;
 
         public AccionesUSA()
         {
@@ -29,6 +30,11 @@ namespace Parser.DTO.DataStructs
         public override StructuredDataType getStructuredDataTypeEnum()
         {
             return StructuredDataType.AccionesUSA;
+        }
+
+        public override int getHeaderTotalBytes()
+        {
+            return HeaderTotalBytes_variable;
         }
 
         private void setVariablesMatchBufferEndiannes(byte[] buffer, bool isBufferLittleEndian)
@@ -60,6 +66,7 @@ namespace Parser.DTO.DataStructs
                     iBytesTotales = iBytesTotales + 2;
                     iBytesTotales = iBytesTotales + recordLength;
                 }
+                HeaderTotalBytes_variable = iBytesTotales;
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using Parser.Utils;
+using Parser.Catalogo;
 using System.Runtime.InteropServices;
 
 namespace Parser.DTO.DataStructs

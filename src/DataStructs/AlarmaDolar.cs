@@ -1,5 +1,5 @@
 using System;
-using Utils;
+using Parser.Utils;
 using System.Diagnostics;
 using System.Dynamic;
 using System.Xml.Serialization;

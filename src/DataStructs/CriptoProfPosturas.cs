@@ -1,5 +1,5 @@
 using System;
-using Utils;
+using Parser.Utils;
 
 namespace Parser.DTO.DataStructs
 {

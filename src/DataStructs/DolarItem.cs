@@ -1,5 +1,5 @@
 using System;
-using Utils;
+using Parser.Utils;
 using Parser.Exceptions;
 namespace Parser.DTO.DataStructs
 {
@@ -196,7 +196,7 @@ namespace Parser.DTO.DataStructs
 
                 int iTamDescompresion = 0;
                 CompressionErrorCodes ErrorLog = CompressionErrorCodes.OK_NO_ERROR;
-                Buffer_Auxiliar = Descompresion.Expande(bufferMemoriaDescompresion, bufferMemoriaDescompresion.Length, ref iTamDescompresion, ref ErrorLog);
+                Buffer_Auxiliar = Descompresion.Expande(bufferMemoriaDescompresion, bufferMemoriaDescompresion.Length, out iTamDescompresion, ref ErrorLog);
 
                 Buffer_Auxiliar = Util.TruncateByteArray(Buffer_Auxiliar, iTamDescompresion);
                 if (ErrorLog != CompressionErrorCodes.OK_NO_ERROR)

@@ -1,4 +1,4 @@
-using Utils;
+using Parser.Utils;
 
 namespace Parser.DTO.DataStructs
 {
@@ -146,12 +146,12 @@ namespace Parser.DTO.DataStructs
         {
             TipoMercado_0 = hechoMercadoIntegradoStruct.TipoMercado_0;
             TipoValor_2 = hechoMercadoIntegradoStruct.TipoValor_2;
-            fixed (byte* temp = hechoMercadoIntegradoStruct.TipoValorStr_4)
+            fixed (byte* temp = &hechoMercadoIntegradoStruct.TipoValorStr_4)
             {
                 TipoValorStr_4 = Utils.Util.getByteArrayFromPointer(temp, 13);
             }
             Bolsa_17 = hechoMercadoIntegradoStruct.Bolsa_17;
-            fixed (byte* temp = hechoMercadoIntegradoStruct.EmisoraSerie_19)
+            fixed (byte* temp = &hechoMercadoIntegradoStruct.EmisoraSerie_19)
             {
                 EmisoraSerie_19 = Utils.Util.getByteArrayFromPointer(temp, 16);
             }
@@ -171,7 +171,7 @@ namespace Parser.DTO.DataStructs
             PrecioMin12m_99 = hechoMercadoIntegradoStruct.PrecioMin12m_99;
             PrecioMaxDia_107 = hechoMercadoIntegradoStruct.PrecioMaxDia_107;
             PrecioMinDia_115 = hechoMercadoIntegradoStruct.PrecioMinDia_115;
-            fixed (byte* temp = hechoMercadoIntegradoStruct.Movto_123)
+            fixed (byte* temp = &hechoMercadoIntegradoStruct.Movto_123)
             {
                 Movto_123 = Utils.Util.getByteArrayFromPointer(temp, 1);
             }
@@ -179,26 +179,26 @@ namespace Parser.DTO.DataStructs
             ImporteTotal_132 = hechoMercadoIntegradoStruct.ImporteTotal_132;
             NumOperaciones_140 = hechoMercadoIntegradoStruct.NumOperaciones_140;
             FechaCaducidad_144 = hechoMercadoIntegradoStruct.FechaCaducidad_144;
-            fixed (byte* temp = hechoMercadoIntegradoStruct.TasaPrecio_146)
+            fixed (byte* temp = &hechoMercadoIntegradoStruct.TasaPrecio_146)
             {
                 TasaPrecio_146 = Utils.Util.getByteArrayFromPointer(temp, 1);
             }
             StrikePrice_147 = hechoMercadoIntegradoStruct.StrikePrice_147;
-            fixed (byte* temp = hechoMercadoIntegradoStruct.ValSub_155)
+            fixed (byte* temp = &hechoMercadoIntegradoStruct.ValSub_155)
             {
                 ValSub_155 = Utils.Util.getByteArrayFromPointer(temp, 14);
             }
             PActValSub_169 = hechoMercadoIntegradoStruct.PActValSub_169;
-            fixed (byte* temp = hechoMercadoIntegradoStruct.PPP_es_Oficial_177)
+            fixed (byte* temp = &hechoMercadoIntegradoStruct.PPP_es_Oficial_177)
             {
                 PPP_es_Oficial_177 = Utils.Util.getByteArrayFromPointer(temp, 1);
             }
             PPP_178 = hechoMercadoIntegradoStruct.PPP_178;
-            fixed (byte* temp = hechoMercadoIntegradoStruct.Liquidacion_186)
+            fixed (byte* temp = &hechoMercadoIntegradoStruct.Liquidacion_186)
             {
                 Liquidacion_186 = Utils.Util.getByteArrayFromPointer(temp, 3);
             }
-            fixed (byte* temp = hechoMercadoIntegradoStruct.PicoLote_189)
+            fixed (byte* temp = &hechoMercadoIntegradoStruct.PicoLote_189)
             {
                 PicoLote_189 = Utils.Util.getByteArrayFromPointer(temp, 1);
             }
@@ -207,11 +207,11 @@ namespace Parser.DTO.DataStructs
             ImporteUltimo_202 = hechoMercadoIntegradoStruct.ImporteUltimo_202;
             FechaUltimo_210 = hechoMercadoIntegradoStruct.FechaUltimo_210;
             HoraUltimo_212 = hechoMercadoIntegradoStruct.HoraUltimo_212;
-            fixed (byte* temp = hechoMercadoIntegradoStruct.Grafica_216)
+            fixed (byte* temp = &hechoMercadoIntegradoStruct.Grafica_216)
             {
                 Grafica_216 = Utils.Util.getByteArrayFromPointer(temp, 1);
             }
-            fixed (byte* temp = hechoMercadoIntegradoStruct.FuenteUltimo_217)
+            fixed (byte* temp = &hechoMercadoIntegradoStruct.FuenteUltimo_217)
             {
                 FuenteUltimo_217 = Utils.Util.getByteArrayFromPointer(temp, 1);
             }

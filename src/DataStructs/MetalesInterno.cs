@@ -1,6 +1,6 @@
 using System;
 using System.Diagnostics;
-using Utils;
+using Parser.Utils;
 
 namespace Parser.DTO.DataStructs
 {

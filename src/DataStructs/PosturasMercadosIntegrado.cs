@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using Utils;
+using Parser.Utils;
 
 namespace Parser.DTO.DataStructs
 {
@@ -125,7 +125,7 @@ namespace Parser.DTO.DataStructs
             TipoMercado_0 = posturasMercadosIntegradoStruct.TipoMercado_0;
             TipoValor_2 = posturasMercadosIntegradoStruct.TipoValor_2;
             Bolsa_4 = posturasMercadosIntegradoStruct.Bolsa_4;
-            fixed (byte* temp = posturasMercadosIntegradoStruct.EmisoraSerie_6)
+            fixed (byte* temp = &posturasMercadosIntegradoStruct.EmisoraSerie_6)
             {
                 // These bytes are decoded as text into Descripcion. This path does not fill the
                 // EmisoraSerie_6 array.

@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using Utils;
+using Parser.Utils;
 
 namespace Parser.DTO.DataStructs
 {
@@ -63,7 +63,7 @@ namespace Parser.DTO.DataStructs
             Hora_22 = posturasMercadosCapitalesStruct.Hora_22;
             BolsaVenta_24 = posturasMercadosCapitalesStruct.BolsaVenta_24;
             TipoMercado_26 = posturasMercadosCapitalesStruct.TipoMercado_26;
-            fixed (byte* temp = posturasMercadosCapitalesStruct.Descripcion_28)
+            fixed (byte* temp = &posturasMercadosCapitalesStruct.Descripcion_28)
             {
                 Descripcion = Utils.Util.getStringFromByteArray(Utils.Util.getByteArrayFromPointer(temp, 14));
             }

@@ -1,4 +1,4 @@
-using Utils;
+using Parser.Utils;
 
 namespace Parser.DTO.DataStructs
 {

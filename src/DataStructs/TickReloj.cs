@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using Parser.DTO;
-using Utils;
+using Parser.Utils;
 
 namespace Parser.DTO.DataStructs
 {
@@ -9,7 +9,6 @@ namespace Parser.DTO.DataStructs
     /// Fixed 16-byte header: three UInt32 fields followed by two 16-bit fields (4 + 4 + 4 + 2 + 2 =
     /// 16).
     /// </summary>
-    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi, Pack = 2)]
     [Serializable]
     public class TickReloj : StructuredData
     {

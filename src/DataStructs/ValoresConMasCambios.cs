@@ -5,7 +5,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using Parser.DTO;
 using Parser.Exceptions;
-using Utils;
+using Parser.Utils;
 
 namespace Parser.DTO.DataStructs
 {
@@ -15,7 +15,6 @@ namespace Parser.DTO.DataStructs
     /// after the symbol move with LongitudSimbolo_6, so the number in a field's name is not its
     /// real offset.
     /// </summary>
-    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi, Pack = 2)]
     [Serializable]
     public class ValoresConMasCambios : StructuredData
     {

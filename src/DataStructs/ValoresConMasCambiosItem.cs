@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-using Utils;
+using Parser.Utils;
 
 namespace Parser.DTO.DataStructs
 {

@@ -1,9 +1,10 @@
-using Utils;
+using Parser.Utils;
 
 namespace Parser.DTO.DataStructs
 {
     public class WS2KLlave : StructuredData
     {
+        public static readonly int HEADER_TOTAL_BYTES = 19;
         public WS2KLlaveStruct ws2kLlaveStructTipo1;
 
         public ushort TipoMercado_0;/* 0 */
@@ -14,6 +15,21 @@ namespace Parser.DTO.DataStructs
         public override StructuredData Clone()
         {
             return (WS2KLlave)this.MemberwiseClone();
+        }
+
+        public override int getHeaderTotalBytes()
+        {
+            return HEADER_TOTAL_BYTES;
+        }
+
+        public override StructuredData getStructuredDataType()
+        {
+            return new WS2KLlave();
+        }
+
+        public override StructuredDataType getStructuredDataTypeEnum()
+        {
+            return StructuredDataType.AccionesUSA;
         }
 
         public void fillVariablesWithStruct()

@@ -1,9 +1,10 @@
-using Utils;
+using Parser.Utils;
 
 namespace Parser.DTO.DataStructs
 {
     public class WS2KLlave2 : StructuredData
     {
+        public static readonly int HEADER_TOTAL_BYTES = 19;
         public WS2KLlave2Struct ws2kLlave2Struct;
 
         public byte[] Simbolo_0;/* 0 */
@@ -14,6 +15,21 @@ namespace Parser.DTO.DataStructs
         public override StructuredData Clone()
         {
             return (WS2KLlave2)this.MemberwiseClone();
+        }
+
+        public override int getHeaderTotalBytes()
+        {
+            return HEADER_TOTAL_BYTES;
+        }
+
+        public override StructuredData getStructuredDataType()
+        {
+            return new WS2KLlave2();
+        }
+
+        public override StructuredDataType getStructuredDataTypeEnum()
+        {
+            return StructuredDataType.AccionesUSA;
         }
 
         public void fillVariablesWithStruct()

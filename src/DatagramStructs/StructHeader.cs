@@ -1,6 +1,6 @@
 using Parser.DTO.interfaces;
 using System;
-using Utils;
+using Parser.Utils;
 
 namespace Parser.DTO.DatagramStructs
 {

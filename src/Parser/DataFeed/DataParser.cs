@@ -1,6 +1,7 @@
 namespace Parser.DataFeed
 {
     using Parser.Utils;
+    using Parser.Catalogo;
     using System;
     using System.Collections;
     using System.Collections.Generic;
@@ -498,7 +499,7 @@ namespace Parser.DataFeed
                                     // point i sits on the third byte, with currentDatagramIndex 2,
                                     // so the copy starts at i - 2 and covers HEADER_TOTAL_BYTES.
                                     byte[] hv6RawData = Util.copyByteArray(serverData, i - currentDatagramIndex, i - currentDatagramIndex + StructHeaderVersion6.HEADER_TOTAL_BYTES);
-                                    ((StructHeaderVersion6)datagram.StructHeader).fillVariables(hv6RawData, bIsBufferLittleEndian: Util.isBufferLittleEndian);
+                                    ((StructHeaderVersion6)datagram.StructHeader).fillVariables(hv6RawData, isBufferLittleEndian: Util.isBufferLittleEndian);
                                     // The -1 leaves room for the loop's own i++. For example, with
                                     // a 10-byte header and currentDatagramIndex 2, i moves on by 7
                                     // and the loop adds 1, landing on the first routing byte at
@@ -560,7 +561,7 @@ namespace Parser.DataFeed
                                         recibido = recibido.Replace("-", "");
                                     }
 
-                                    ((StructHeaderVersion7)datagram.StructHeader).fillVariables(hv7RawData, bIsBufferLittleEndian: Util.isBufferLittleEndian);
+                                    ((StructHeaderVersion7)datagram.StructHeader).fillVariables(hv7RawData, isBufferLittleEndian: Util.isBufferLittleEndian);
 
                                     ushort usCRCRcv = ((StructHeaderVersion7)datagram.StructHeader).usCRC_4;
                                     // The version-7 header ends in its own 2-byte CRC, computed
@@ -866,7 +867,7 @@ namespace Parser.DataFeed
                                             }
 
                                             structHeader = new StructHeaderDatos();
-                                            structHeader.fillVariables(sRawData, bIsBufferLittleEndian: Util.isBufferLittleEndian);
+                                            structHeader.fillVariables(sRawData, isBufferLittleEndian: Util.isBufferLittleEndian);
                                             checkedData = Util.copyByteArray(bRawData, StructHeaderDatos.HEADER_TOTAL_BYTES, dgDatagramSize);
                                             // The CRC covers the encrypted bytes of this datagram,
                                             // not the reassembled message. For the last part, the
@@ -906,7 +907,7 @@ namespace Parser.DataFeed
                                                                     CRC = CRC,
                                                                     IsRawDataEncrypted = false
                                                                 };
-                                                                tickReloj.fillVariables(bRawData: checkedData, bIsBufferLittleEndian: Util.isBufferLittleEndian);
+                                                                tickReloj.fillVariables(rawData: checkedData, isBufferLittleEndian: Util.isBufferLittleEndian);
                                                                 structuredData = tickReloj;
                                                                 est_TickReloj++;
                                                                 break;
@@ -927,7 +928,7 @@ namespace Parser.DataFeed
                                                                         CRC = CRC,
                                                                         IsRawDataEncrypted = false
                                                                     };
-                                                                    hechoMercado.fillVariables(bRawData: checkedData, bIsBufferLittleEndian: Util.isBufferLittleEndian);
+                                                                    hechoMercado.fillVariables(rawData: checkedData, isBufferLittleEndian: Util.isBufferLittleEndian);
                                                                     // Some TORRIRIA trade payloads are sector-index records,
                                                                     // as marked by TipoMercadoNuevo_90. Those are
                                                                     // decoded again with the index layout and counted
@@ -942,7 +943,7 @@ namespace Parser.DataFeed
                                                                                 StructHeaderDatos = structHeader,
                                                                                 IsRawDataEncrypted = false
                                                                             };
-                                                                            hechoMercadoCapIndSect.fillVariables(bRawData: checkedData, bIsBufferLittleEndian: Util.isBufferLittleEndian);
+                                                                            hechoMercadoCapIndSect.fillVariables(rawData: checkedData, isBufferLittleEndian: Util.isBufferLittleEndian);
                                                                             structuredData = hechoMercadoCapIndSect;
                                                                             est_TORRIRIAIndiceSectorial++;
                                                                             break;
@@ -969,7 +970,7 @@ namespace Parser.DataFeed
                                                                         CRC = CRC,
                                                                         IsRawDataEncrypted = false
                                                                     };
-                                                                    hechoMercado.fillVariables(bRawData: checkedData, bIsBufferLittleEndian: Util.isBufferLittleEndian);
+                                                                    hechoMercado.fillVariables(rawData: checkedData, isBufferLittleEndian: Util.isBufferLittleEndian);
                                                                     structuredData = hechoMercado;
                                                                     est_IntegradoHechoMercado++;
                                                                 }
@@ -990,7 +991,7 @@ namespace Parser.DataFeed
                                                                         CRC = CRC,
                                                                         IsRawDataEncrypted = false
                                                                     };
-                                                                    hechoBIVA.fillVariables(bRawData: checkedData, bIsBufferLittleEndian: Util.isBufferLittleEndian);
+                                                                    hechoBIVA.fillVariables(rawData: checkedData, isBufferLittleEndian: Util.isBufferLittleEndian);
                                                                     structuredData = hechoBIVA;
                                                                     est_BIVAHecho++;
                                                                 }
@@ -1011,7 +1012,7 @@ namespace Parser.DataFeed
                                                                         CRC = CRC,
                                                                         IsRawDataEncrypted = false
                                                                     };
-                                                                    posturasMercadosCapitales.fillVariables(bRawData: checkedData, bIsBufferLittleEndian: Util.isBufferLittleEndian);
+                                                                    posturasMercadosCapitales.fillVariables(rawData: checkedData, isBufferLittleEndian: Util.isBufferLittleEndian);
                                                                     structuredData = posturasMercadosCapitales;
                                                                     est_TORRIRIAPosturasMercadoCapitales++;
                                                                 }
@@ -1032,7 +1033,7 @@ namespace Parser.DataFeed
                                                                         CRC = CRC,
                                                                         IsRawDataEncrypted = false
                                                                     };
-                                                                    posturasMercadosCapitales.fillVariables(bRawData: checkedData, bIsBufferLittleEndian: Util.isBufferLittleEndian);
+                                                                    posturasMercadosCapitales.fillVariables(rawData: checkedData, isBufferLittleEndian: Util.isBufferLittleEndian);
                                                                     structuredData = posturasMercadosCapitales;
                                                                     est_IntegradoPosturasMercado++;
                                                                 }
@@ -1053,7 +1054,7 @@ namespace Parser.DataFeed
                                                                         CRC = CRC,
                                                                         IsRawDataEncrypted = false
                                                                     };
-                                                                    posturasMercadosBIVA.fillVariables(bRawData: checkedData, bIsBufferLittleEndian: Util.isBufferLittleEndian);
+                                                                    posturasMercadosBIVA.fillVariables(rawData: checkedData, isBufferLittleEndian: Util.isBufferLittleEndian);
                                                                     structuredData = posturasMercadosBIVA;
                                                                     est_BIVAPostura++;
                                                                 }
@@ -1075,7 +1076,7 @@ namespace Parser.DataFeed
                                                                         IsRawDataEncrypted = false
                                                                     };
 
-                                                                    criptoHecho.fillVariables(bRawData: checkedData, bIsBufferLittleEndian: Util.isBufferLittleEndian);
+                                                                    criptoHecho.fillVariables(rawData: checkedData, isBufferLittleEndian: Util.isBufferLittleEndian);
                                                                     structuredData = criptoHecho;
                                                                     est_CriptoHecho++;
 
@@ -1098,7 +1099,7 @@ namespace Parser.DataFeed
                                                                         CRC = CRC,
                                                                         IsRawDataEncrypted = false
                                                                     };
-                                                                    criptoLastPostura.fillVariables(bRawData: checkedData, bIsBufferLittleEndian: Util.isBufferLittleEndian);
+                                                                    criptoLastPostura.fillVariables(rawData: checkedData, isBufferLittleEndian: Util.isBufferLittleEndian);
                                                                     structuredData = criptoLastPostura;
                                                                     est_CriptoLastPostura++;
                                                                 }
@@ -1119,7 +1120,7 @@ namespace Parser.DataFeed
                                                                         CRC = CRC,
                                                                         IsRawDataEncrypted = false
                                                                     };
-                                                                    alarmas.fillVariables(bRawData: checkedData, bIsBufferLittleEndian: Util.isBufferLittleEndian);
+                                                                    alarmas.fillVariables(rawData: checkedData, isBufferLittleEndian: Util.isBufferLittleEndian);
                                                                     // Both checks run, so when both sub-records are
                                                                     // present only the symbols record is broadcast,
                                                                     // while both counters go up.
@@ -1153,7 +1154,7 @@ namespace Parser.DataFeed
                                                                         CRC = CRC,
                                                                         IsRawDataEncrypted = false
                                                                     };
-                                                                    profPosturasInt.fillVariables(bRawData: checkedData, bIsBufferLittleEndian: Util.isBufferLittleEndian);
+                                                                    profPosturasInt.fillVariables(rawData: checkedData, isBufferLittleEndian: Util.isBufferLittleEndian);
                                                                     // ProfPostInt is set as soon as one integrated depth
                                                                     // record has been decoded. It stays set for the life
                                                                     // of the process.
@@ -1184,7 +1185,7 @@ namespace Parser.DataFeed
                                                                         CRC = CRC,
                                                                         IsRawDataEncrypted = false
                                                                     };
-                                                                    elementos.fillVariables(bRawData: checkedData, bIsBufferLittleEndian: Util.isBufferLittleEndian);
+                                                                    elementos.fillVariables(rawData: checkedData, isBufferLittleEndian: Util.isBufferLittleEndian);
 
 
                                                                     // The checks run in a fixed order and the last
@@ -1310,7 +1311,7 @@ namespace Parser.DataFeed
                                                                         CRC = CRC,
                                                                         IsRawDataEncrypted = false
                                                                     };
-                                                                    torririaIndiceIPC.fillVariables(bRawData: checkedData, bIsBufferLittleEndian: Util.isBufferLittleEndian);
+                                                                    torririaIndiceIPC.fillVariables(rawData: checkedData, isBufferLittleEndian: Util.isBufferLittleEndian);
                                                                     structuredData = torririaIndiceIPC;
                                                                     est_TORRIRIAIndiceIPC++;
                                                                 }
@@ -1331,7 +1332,7 @@ namespace Parser.DataFeed
                                                                         CRC = CRC,
                                                                         IsRawDataEncrypted = false
                                                                     };
-                                                                    encabezadoNoticias.fillVariables(bRawData: checkedData, bIsBufferLittleEndian: Util.isBufferLittleEndian);
+                                                                    encabezadoNoticias.fillVariables(rawData: checkedData, isBufferLittleEndian: Util.isBufferLittleEndian);
                                                                     structuredData = encabezadoNoticias;
                                                                     est_EncabezadoNoticias++;
                                                                 }
@@ -1352,7 +1353,7 @@ namespace Parser.DataFeed
                                                                         CRC = CRC,
                                                                         IsRawDataEncrypted = false
                                                                     };
-                                                                    noticias.fillVariables(bRawData: checkedData, bIsBufferLittleEndian: Util.isBufferLittleEndian);
+                                                                    noticias.fillVariables(rawData: checkedData, isBufferLittleEndian: Util.isBufferLittleEndian);
                                                                     // The note number is also queued for NewsPuller. If
                                                                     // it does not parse, 0 is added.
                                                                     _ = int.TryParse(noticias.NumNota_2.ToString(), out int noticiaId);
@@ -1377,7 +1378,7 @@ namespace Parser.DataFeed
                                                                         StructHeaderDatos = structHeader,
                                                                         CRC = CRC
                                                                     };
-                                                                    valoresConMasCambios.fillVariables(bRawData: checkedData, bIsBufferLittleEndian: Util.isBufferLittleEndian);
+                                                                    valoresConMasCambios.fillVariables(rawData: checkedData, isBufferLittleEndian: Util.isBufferLittleEndian);
                                                                     structuredData = valoresConMasCambios;
                                                                     est_ValoresConMasCambios++;
                                                                 }
@@ -1398,7 +1399,7 @@ namespace Parser.DataFeed
                                                                         StructHeaderDatos = structHeader,
                                                                         CRC = CRC
                                                                     };
-                                                                    datosAccionesUSA.fillVariables(bRawData: checkedData, bIsBufferLittleEndian: Util.isBufferLittleEndian);
+                                                                    datosAccionesUSA.fillVariables(rawData: checkedData, isBufferLittleEndian: Util.isBufferLittleEndian);
 
                                                                     List<AccionesUSAItem> itemsPrecio = datosAccionesUSA.accionesUSAItems;
 
@@ -1452,7 +1453,7 @@ namespace Parser.DataFeed
                                                                         StructHeaderDatos = structHeader,
                                                                         CRC = CRC
                                                                     };
-                                                                    dolar.fillVariables(bRawData: checkedData, bIsBufferLittleEndian: Util.isBufferLittleEndian);
+                                                                    dolar.fillVariables(rawData: checkedData, isBufferLittleEndian: Util.isBufferLittleEndian);
 
                                                                     List<DolarItem> itemsDolar = dolar.DolarItems_4_var;
 
@@ -1483,7 +1484,7 @@ namespace Parser.DataFeed
                                                                         StructHeaderDatos = structHeader,
                                                                         CRC = CRC
                                                                     };
-                                                                    paginas.fillVariables(bRawData: checkedData, bIsBufferLittleEndian: Util.isBufferLittleEndian);
+                                                                    paginas.fillVariables(rawData: checkedData, isBufferLittleEndian: Util.isBufferLittleEndian);
 
                                                                     List<PageItemTemplate> itemsTemplate = paginas.PageItemTemplate_var;
                                                                     List<PageItemUpdate> itemsUpdate = paginas.PageItemUpdate_var;

@@ -9,7 +9,7 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
 using System.Threading.Tasks;
-using Utils;
+using Parser.Utils;
 
 namespace Parser.DataFeed
 {
@@ -29,7 +29,7 @@ namespace Parser.DataFeed
 
         private Task getThread;
 
-        private static readonly String url = "https://news-gateway.example/gatewayQA/api/v1/";
+        private static readonly String url = Properties.Settings.Default.NewsGatewayUrl;
         /// <summary>
         /// A single client is shared by all requests; its default Authorization header is set after
         /// login and applies to every later request.

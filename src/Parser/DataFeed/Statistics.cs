@@ -1,8 +1,6 @@
 using EasySockets;
 using Newtonsoft.Json;
-using Parser.Clases;
 using Parser.DTO.DataStructs;
-using Parser.Interfaces;
 using Sentry;
 using System;
 using System.Collections.Generic;
@@ -10,7 +8,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Timers;
-using Utils;
+using Parser.Utils;
 
 namespace Parser.DataFeed
 {

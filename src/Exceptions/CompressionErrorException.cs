@@ -1,0 +1,11 @@
+using System;
+
+namespace Parser.Exceptions
+{
+    public class CompressionErrorException : Exception
+    {
+        public CompressionErrorException(string message) : base(message)
+        {
+        }
+    }
+}
