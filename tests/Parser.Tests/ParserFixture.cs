@@ -74,12 +74,17 @@ namespace Parser.Tests
             return Collect(2000);
         }
 
+        public static uint NextFolio()
+        {
+            return folio++;
+        }
+
         /// <summary>
         /// Frames one record as the distributor does, with a folio of its own.
         /// </summary>
         public static byte[] Datagram(int tipo, string symbol, byte[] record, byte version = 7)
         {
-            return Distributor.Feed.Frame((ushort)tipo, symbol, record, folio++, 0, version)[0];
+            return Distributor.Feed.Frame((ushort)tipo, symbol, record, NextFolio(), 0, version)[0];
         }
 
         /// <summary>

@@ -339,8 +339,7 @@ namespace Parser.DataFeed
         public static void ParseServerData(int dataLength, byte[] serverData, int[] AllowedDataType)
         {
             string strlocMessage;
-            // The loop bound is fixed here, before the pending bytes are prepended. dataLength, by
-            // contrast, grows to cover them and is used in the "does the rest fit" checks.
+            // The loop bound; it grows with dataLength when pending bytes are prepended.
             int iDataLength = dataLength;
             try
             {
@@ -350,6 +349,7 @@ namespace Parser.DataFeed
                 {
                     List<byte> serverDataConcatenatedList = new List<byte>();
                     dataLength = pendingDataSize + dataLength;
+                    iDataLength = dataLength;
 
                     serverDataConcatenatedList.AddRange(bytePendingData);
                     serverDataConcatenatedList.AddRange(serverData);
@@ -417,6 +417,7 @@ namespace Parser.DataFeed
                                     switch (serverData[i])
                                     {
                                         case 0x1:
+                                            firstIndexPaquete = i;
                                             datagramParserState = DatagramHeaders.Version;
                                             currentDatagramIndex++;
                                             break;
@@ -534,7 +535,7 @@ namespace Parser.DataFeed
                                         // copy length and its sizes are logged.
                                         if (serverData.Length > DistributorClient.RECEPTIONBUFFERSIZE)
                                         {
-                                            bytePendingData = Util.copyByteArray(serverData, firstIndexPaquete, serverData.Length - i);
+                                            bytePendingData = Util.copyByteArray(serverData, firstIndexPaquete, dataLength);
 
                                             string logMsg = "DataParser.parseServerData(): serverData.Length: " + serverData.Length +
                                             ", dataLength: " + dataLength +
@@ -550,7 +551,7 @@ namespace Parser.DataFeed
 
                                         }
                                         if (bytePendingData == null) System.Console.WriteLine("Error: bytePendingData == null");
-                                        break;
+                                        return;
                                     }
 
                                     byte[] hv7RawData = Util.copyByteArray(serverData, i - currentDatagramIndex, i - currentDatagramIndex + StructHeaderVersion7.HEADER_TOTAL_BYTES);
@@ -708,14 +709,13 @@ namespace Parser.DataFeed
                                                 ", pendingDataSize: " + pendingDataSize.ToString(gCulture.NumberFormat) + ", pendingDataSize = dataLength - firstIndexPaquete: " + (dataLength - firstIndexPaquete).ToString(gCulture.NumberFormat) + " cambia a " + (SumDataSize - dataLength).ToString(gCulture.NumberFormat)
                                                 ;
                                             // The incomplete datagram is kept from
-                                            // firstIndexPaquete and joined with the next read. The
-                                            // break leaves only the switch, so the loop still goes
-                                            // on over the remaining bytes of this buffer.
+                                            // firstIndexPaquete and joined with the next read; the
+                                            // rest of this buffer is that datagram, so parsing stops.
                                             pendingDataSize = dataLength - firstIndexPaquete;
 
                                             if (serverData.Length > DistributorClient.RECEPTIONBUFFERSIZE)
                                             {
-                                                bytePendingData = Util.copyByteArray(serverData, firstIndexPaquete, serverData.Length - i);
+                                                bytePendingData = Util.copyByteArray(serverData, firstIndexPaquete, dataLength);
 
                                                 logMsg = logMsg + "\n\t DataParser.parseServerData(): if (serverData.Length > DistributorClient.RECEPTIONBUFFERSIZE):              serverData.Length: " + serverData.Length.ToString(gCulture.NumberFormat) +
                                                  ", dataLength: " + dataLength.ToString(gCulture.NumberFormat) +
@@ -729,7 +729,7 @@ namespace Parser.DataFeed
                                             {
                                                 bytePendingData = Util.copyByteArray(serverData, firstIndexPaquete, dataLength);
                                             }
-                                            break;
+                                            return;
                                         }
 
                                         // DatagramRawData spans the whole datagram, from its start
@@ -1553,10 +1553,10 @@ namespace Parser.DataFeed
                                                 }
                                             }
 
-                                            // This jumps over the payload and its CRC to the byte
-                                            // after the datagram, whether or not the type was
-                                            // allowed or decoded.
-                                            i = i + dgDatagramSize + StructuredData.CRC_HEADER_TOTAL_BYTES - 1;
+                                            // This jumps over this datagram's own payload and its
+                                            // CRC to the byte after the datagram, whether or not the
+                                            // type was allowed or decoded.
+                                            i = i + datagram.getDataSize() + StructuredData.CRC_HEADER_TOTAL_BYTES - 1;
                                             currentDatagramIndex = 0;
                                         }
                                         else
@@ -1580,14 +1580,21 @@ namespace Parser.DataFeed
                             pMensaje = null; uiCurrentFolio = 0;
                             bIntegrarDatos = false;
                         }
-                        // This runs after part 1 or a middle part has been stored. i moves by the
-                        // accumulated message length plus the CRC, not by this part's own size.
+                        // This runs after part 1 or a middle part has been stored. i moves by this
+                        // part's own payload plus the CRC.
                         if (m_bPaquetespendientes == true)
                         {
-                            i += pMensaje.GetLength(0) + StructuredData.CRC_HEADER_TOTAL_BYTES - 1;
+                            i += datagram.getDataSize() + StructuredData.CRC_HEADER_TOTAL_BYTES - 1;
                             datagramParserState = DatagramHeaders.StartOfHeader;
+                            currentDatagramIndex = 0;
                             m_bPaquetespendientes = false;
                         }
+                    }
+                    // A datagram cut inside its headers leaves the loop mid-datagram: keep it.
+                    if (datagramParserState != DatagramHeaders.StartOfHeader)
+                    {
+                        pendingDataSize = dataLength - firstIndexPaquete;
+                        bytePendingData = Util.copyByteArray(serverData, firstIndexPaquete, dataLength);
                     }
                 }
                 catch (Exception ex)
