@@ -28,7 +28,14 @@ namespace Parser.Tests
         public ParserFixture()
         {
             Console.SetOut(TextWriter.Synchronized(Output));
+            if (Directory.Exists("Logs"))
+            {
+                Directory.Delete("Logs", true);
+            }
             Properties.Settings settings = Properties.Settings.Default;
+            // Save the record times and log the summary on every record instead of every few minutes.
+            settings["SaveFrequencyMinutes"] = 0;
+            settings["SummaryReportMinutes"] = 0;
             new Thread(() => ParserLauncher.Main(new string[0])) { IsBackground = true }.Start();
             TcpClient client = null;
             for (int i = 0; client == null; i++)

@@ -1872,16 +1872,16 @@ namespace Parser.DataFeed
                 else
                 {
                     //Descomponer la fecha del campo "HoraUltimo" en horas y minutos
-                    horaMensaje[0] = dictionaryData["HoraUltimo"].ToString();
+                    horaMensaje[0] = dictionaryData["HoraUltimo"].ToString().Replace(":", "") + "00";
                     // FechaUltimo is a count of days added to the base date in the next line. A
                     // value of 1 gives the day after the base, and the time parts are then laid
                     // onto that day.
                     int FechaUltimoInt = System.Convert.ToInt32(dictionaryData["FechaUltimo"].ToString());
                     DateTime dt31Dic1960 = new DateTime(1960, 12, 31);
                     DateTime fechaHoraUltimoMovimiento = dt31Dic1960.AddDays(FechaUltimoInt);
-                    // HoraUltimo is read from the right, and its last two characters are skipped.
-                    // For "09304512" the result is seconds "45", minutes "30" and hour "09"; the
-                    // trailing "12" is ignored. Strings shorter than four characters are dropped
+                    // HoraUltimo comes as "HH:MM:SS"; without its colons and with "00" hundredths
+                    // added it is read from the right, and its last two characters are skipped.
+                    // For "09304500" the result is seconds "45", minutes "30" and hour "09". Strings shorter than four characters are dropped
                     // by the check below.
                     iOffset = horaMensaje[0].Length - 2;
                     if (iOffset< 2)
