@@ -122,6 +122,13 @@ namespace Parser.DTO.DataStructs
                 _profPosturas20.StructHeaderDatos = StructHeaderDatos;
             }
 
+            if ((TipoMercado_0 >= 32780 && TipoMercado_0 <= 32780) && (TipoValor_2 >= 120 && TipoValor_2 <= 120))
+            {
+                _profPosturas = new ProfPosturas();
+                _profPosturas.fillVariables(baux2, false, TipoMercado_0, TipoValor_2, CveBolsa_4, simbolo_6, Mask);
+                _profPosturas.StructHeaderDatos = StructHeaderDatos;
+            }
+
             // Each decoder gets its own copy of the page header, so the decoder objects keep it
             // after this element is cloned or reused.
             if ((TipoValor_2 >= 9 && TipoValor_2 <= 9))
