@@ -2258,7 +2258,7 @@ namespace Parser.DTO
                             DataStructs.DolarItem oDolar = (DataStructs.DolarItem)this.structuredData;
 
                             ResultTable["TipoPaquete"] = "Dolar";
-                            ResultTable["UniqueKey"] = "4096.8.0." + ResultTable["Proveedor"];
+                            ResultTable["UniqueKey"] = "4096.8.0." + Utils.Util.getStringFromByteArray(oDolar.Proveedor);
                             ResultTable["Muestra"] = "43";
 
                             ResultTable["Proveedor"] = Utils.Util.getStringFromByteArray(oDolar.Proveedor);

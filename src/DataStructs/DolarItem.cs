@@ -385,7 +385,7 @@ namespace Parser.DTO.DataStructs
                 k = k + 2;
 
 
-            this.HeaderTotalBytes_variable = k + iPosInicial;
+            this.HeaderTotalBytes_variable = this.bIsContainCompressed ? this.usSize_0 : k + iPosInicial;
         }
     }
 }

@@ -104,9 +104,8 @@ namespace Parser.DTO.DataStructs
             byte[] baux2 = Utils.Util.copyByteArray(rawData, iWalkerStruct, rawData.Length);
 
 
-            // The checks below are independent ifs, not else-ifs. One element can fill more than
-            // one decoder: market 32779 with type 120 and exchange 1010 fills both the crypto and
-            // the 20-level decoders.
+            // Market 32779 with type 120 is crypto depth on exchange 1010 and the 20-level depth on
+            // any other; the remaining checks are independent ifs.
             if ((TipoValor_2 >= 120 && TipoValor_2 <= 120 && TipoMercado_0 >= 32779 && TipoMercado_0 <= 32779 && (CveBolsa_4 >= 1010 && CveBolsa_4 <= 1010)))
             {
                 _criptoProfPosturas = new CriptoProfPosturas();
@@ -114,8 +113,8 @@ namespace Parser.DTO.DataStructs
                 _criptoProfPosturas.StructHeaderDatos = StructHeaderDatos;
             }
 
-            // This decoder is not limited by exchange, unlike the crypto one above.
-            if ((TipoMercado_0 >= 32779 && TipoMercado_0 <= 32779) && (TipoValor_2 >= 120 && TipoValor_2 <= 120))
+            // The same market and type on any other exchange is the 20-level depth.
+            else if ((TipoMercado_0 >= 32779 && TipoMercado_0 <= 32779) && (TipoValor_2 >= 120 && TipoValor_2 <= 120))
             {
                 _profPosturas20 = new ProfPosturas20();
                 _profPosturas20.fillVariables(baux2, false, TipoMercado_0, TipoValor_2, CveBolsa_4, simbolo_6, Mask);

@@ -196,7 +196,7 @@ namespace Parser.DTO.DataStructs
             _dataOffset = 0;
             int iGlobalDataOffset = 0;
 
-            for (int i = 0; i < usTot_Campos_6; i++)
+            for (int i = 0; i < usTot_Campos_Last_10; i++)
             {
                 bufferToThrough = Util.copyByteArray(bufferToThrough, _dataOffset, bufferToThrough.Length);
                 item = new PageItemCAMPO_LAST();

@@ -115,6 +115,7 @@ namespace Parser.DTO.DataStructs
                 case (int)PAGESCODES._TEMPLATE_CODE:
                     {
                         _CODE = (int)Paginas.PAGESCODES._TEMPLATE_CODE;
+                        _PageItemTemplate_var = ProcessTemplate(offset);
                         break;
                     }
                 case (int)PAGESCODES._UPDATE_CODE:
@@ -126,11 +127,13 @@ namespace Parser.DTO.DataStructs
                 case (int)PAGESCODES._REFRESH_CODE:
                     {
                         _CODE = (int)Paginas.PAGESCODES._REFRESH_CODE;
+                        _PageItemUpdate_var = ProcessUpdate(offset);
                         break;
                     }
                 case (int)PAGESCODES._BAJA_CODE:
                     {
                         _CODE = (int)Paginas.PAGESCODES._BAJA_CODE;
+                        _PageItemBaja_var = ProcessBaja(offset);
                         break;
                     }
             }

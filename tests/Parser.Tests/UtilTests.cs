@@ -1,7 +1,5 @@
 using Parser.DTO.DataStructs;
 using Parser.Utils;
-using System.IO;
-using System.IO.Compression;
 using System.Text;
 using Xunit;
 
@@ -45,12 +43,7 @@ namespace Parser.Tests
         public void InflateReadsRawDeflateAndFlagsBadInput()
         {
             byte[] text = Encoding.ASCII.GetBytes("AMXL AMXL AMXL AMXL");
-            MemoryStream packed = new MemoryStream();
-            using (DeflateStream deflate = new DeflateStream(packed, CompressionLevel.Optimal))
-            {
-                deflate.Write(text, 0, text.Length);
-            }
-            byte[] compressed = packed.ToArray();
+            byte[] compressed = Record.Deflate(text);
             CompressionErrorCodes code = CompressionErrorCodes.SinErrores;
             Assert.Equal(text, Descompresion.Expande(compressed, compressed.Length, out int size, ref code));
             Assert.Equal(text.Length, size);
