@@ -1881,8 +1881,8 @@ namespace Parser.DataFeed
                     DateTime fechaHoraUltimoMovimiento = dt31Dic1960.AddDays(FechaUltimoInt);
                     // HoraUltimo comes as "HH:MM:SS"; without its colons and with "00" hundredths
                     // added it is read from the right, and its last two characters are skipped.
-                    // For "09304500" the result is seconds "45", minutes "30" and hour "09". Strings shorter than four characters are dropped
-                    // by the check below.
+                    // For "09304500" the result is seconds "45", minutes "30" and hour "09". Strings
+                    // shorter than four characters are dropped by the check below.
                     iOffset = horaMensaje[0].Length - 2;
                     if (iOffset< 2)
                     {
