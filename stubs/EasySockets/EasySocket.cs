@@ -17,7 +17,7 @@ namespace EasySockets
         /// <summary>
         /// Listens on the port and adds each client that connects, on a background thread.
         /// </summary>
-        public static TcpListener Start(int port)
+        public static void Start(int port)
         {
             TcpListener listener = new TcpListener(IPAddress.Any, port);
             listener.Start();
@@ -37,7 +37,6 @@ namespace EasySockets
                 Name = "EasySocketAccept"
             };
             acceptThread.Start();
-            return listener;
         }
 
         /// <summary>
