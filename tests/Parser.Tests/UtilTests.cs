@@ -34,7 +34,7 @@ namespace Parser.Tests
             Encriptado.Desencripta(ref data, 8);
             Assert.Equal((byte)('P' ^ 'M'), data[0]);
             Assert.Equal((byte)('1' ^ 'M'), data[7]);
-            Assert.Equal(".00 AMXL", Encoding.Latin1.GetString(data, 9, 8));
+            Assert.Equal("7.00 AMXL", Encoding.Latin1.GetString(data, 8, 9));
             Encriptado.Desencripta(ref data, 8);
             Assert.Equal("PRECIO 17.00 AMXL", Encoding.Latin1.GetString(data));
         }
