@@ -220,8 +220,8 @@ namespace Parser.DTO
 
                                 // Every numeric field passes an explicit en-US culture, so the
                                 // output always uses "," for thousands and "." for decimals.
-                                // Example: 1234.5 with "N" gives "1,234.50".
-                                ResultTable["PrecioUltimo"] = oBIVAHecho.PrecioUltimo_167.ToString("N", new CultureInfo("en-US"));          //USHORT
+                                // Example: 1234.5 with "N2" gives "1,234.50".
+                                ResultTable["PrecioUltimo"] = oBIVAHecho.PrecioUltimo_167.ToString("N2", new CultureInfo("en-US"));          //USHORT
                                 ResultTable["VolumenUltimo"] = oBIVAHecho.VolumenUltimo_175.ToString("#,##0", new CultureInfo("en-US"));     //UINT
                                 ResultTable["ImporteUltimo"] = oBIVAHecho.ImporteUltimo_183.ToString("N2", new CultureInfo("en-US"));        //DOUBLE
 
@@ -238,9 +238,9 @@ namespace Parser.DTO
                                 // get the last-trade time.
                                 ResultTable["HoraCompleta"] = ResultTable["HoraUltimo"];
 
-                                ResultTable["PrecioApertura"] = oBIVAHecho.PrecioApertura_53.ToString("N", new CultureInfo("en-US"));         //FLOAT
+                                ResultTable["PrecioApertura"] = oBIVAHecho.PrecioApertura_53.ToString("N2", new CultureInfo("en-US"));         //FLOAT
 
-                                ResultTable["Precio"] = oBIVAHecho.Precio_61.ToString("N", new CultureInfo("en-US"));                         //FLOAT
+                                ResultTable["Precio"] = oBIVAHecho.Precio_61.ToString("N2", new CultureInfo("en-US"));                         //FLOAT
                                 // "N6" keeps six decimals for consumers that need more precision
                                 // than the two-decimal "Precio". Example: 12.3456789 gives
                                 // "12.345679".
@@ -273,8 +273,8 @@ namespace Parser.DTO
                                 }
 
                                 
-                                ResultTable["VariacionUnitaria"] = nVariacionUnitaria.ToString("N", new CultureInfo("en-US"));               //FLOAT
-                                ResultTable["VariacionPorcentual"] = nVarPorcentual.ToString("N", new CultureInfo("en-US"));                 //FLOAT
+                                ResultTable["VariacionUnitaria"] = nVariacionUnitaria.ToString("N2", new CultureInfo("en-US"));               //FLOAT
+                                ResultTable["VariacionPorcentual"] = nVarPorcentual.ToString("N2", new CultureInfo("en-US"));                 //FLOAT
                                 ResultTable["VariacionPorcentualAcc"] = nVarPorcentual.ToString("N6", new CultureInfo("en-US"));             //FLOAT
 
                                 ResultTable["Volumen"] = oBIVAHecho.Volumen_69.ToString();                                                   //ULONG
@@ -285,13 +285,13 @@ namespace Parser.DTO
                                 ResultTable["Volumen"] = oBIVAHecho.Volumen_69.ToString();                                                   //ULONG
                                 ResultTable["Importe"] = oBIVAHecho.Importe_77.ToString();                                                   //DOUBLE
 
-                                ResultTable["PrecioUHA"] = oBIVAHecho.PrecioUHA_85.ToString("N", new CultureInfo("en-US"));                   //FLOAT
+                                ResultTable["PrecioUHA"] = oBIVAHecho.PrecioUHA_85.ToString("N2", new CultureInfo("en-US"));                   //FLOAT
                                 ResultTable["FechaPrecioUHA"] = oBIVAHecho.FechaPrecioUHA_93.ToString();                                     //USHORT
 
-                                ResultTable["PrecioMax12m"] = oBIVAHecho.PrecioMax12m_95.ToString("N", new CultureInfo("en-US"));            //FLOAT
-                                ResultTable["PrecioMin12m"] = oBIVAHecho.PrecioMin12m_103.ToString("N", new CultureInfo("en-US"));           //FLOAT
-                                ResultTable["PrecioMaxDia"] = oBIVAHecho.PrecioMaxDia_111.ToString("N", new CultureInfo("en-US"));           //FLOAT
-                                ResultTable["PrecioMinDia"] = oBIVAHecho.PrecioMinDia_119.ToString("N", new CultureInfo("en-US"));           //FLOAT
+                                ResultTable["PrecioMax12m"] = oBIVAHecho.PrecioMax12m_95.ToString("N2", new CultureInfo("en-US"));            //FLOAT
+                                ResultTable["PrecioMin12m"] = oBIVAHecho.PrecioMin12m_103.ToString("N2", new CultureInfo("en-US"));           //FLOAT
+                                ResultTable["PrecioMaxDia"] = oBIVAHecho.PrecioMaxDia_111.ToString("N2", new CultureInfo("en-US"));           //FLOAT
+                                ResultTable["PrecioMinDia"] = oBIVAHecho.PrecioMinDia_119.ToString("N2", new CultureInfo("en-US"));           //FLOAT
 
                                 ResultTable["VolumenTotal"] = oBIVAHecho.VolumenTotal_129.ToString();                                        //ULONG
                                 ResultTable["ImporteTotal"] = oBIVAHecho.ImporteTotal_137.ToString();                                        //DOUBLE
@@ -344,10 +344,10 @@ namespace Parser.DTO
                             // No culture is given here, so the thousands separator follows the
                             // host locale, unlike the en-US fields around it.
                             ResultTable["VolVentaPostura"] = oBIVAPostura.VolumenVenta_56.ToString("#,##0");   //ULONG
-                            ResultTable["VentaPostura"] = oBIVAPostura.PrecioVenta_48.ToString("N", new CultureInfo("en-US"));     //FLOAT
+                            ResultTable["VentaPostura"] = oBIVAPostura.PrecioVenta_48.ToString("N2", new CultureInfo("en-US"));     //FLOAT
 
                             ResultTable["VolCompraPostura"] = oBIVAPostura.VolumenCompra_40.ToString("#,##0");                  //ULONG
-                            ResultTable["CompraPostura"] = oBIVAPostura.PrecioCompra_32.ToString("N", new CultureInfo("en-US"));    //FLOAT
+                            ResultTable["CompraPostura"] = oBIVAPostura.PrecioCompra_32.ToString("N2", new CultureInfo("en-US"));    //FLOAT
 
                             // The spread is computed only when both sides are quoted. Otherwise
                             // the shared accumulators keep their initial 0.
@@ -460,9 +460,9 @@ namespace Parser.DTO
                                     nPrecioPromedioPonderado = nPrecio;
                                 }
 
-                                ResultTable["ValorActualPPP"] = nPrecioPromedioPonderado.ToString("N", new CultureInfo("en-US"));               //UINT
+                                ResultTable["ValorActualPPP"] = nPrecioPromedioPonderado.ToString("N2", new CultureInfo("en-US"));               //UINT
 
-                                ResultTable["Precio"] = nPrecio.ToString("N", new CultureInfo("en-US"));                                        //UINT
+                                ResultTable["Precio"] = nPrecio.ToString("N2", new CultureInfo("en-US"));                                        //UINT
                                 ResultTable["PrecioAcc"] = nPrecio.ToString("N6", new CultureInfo("en-US"));                                    //UINT
                                 ResultTable["PrecioUHA"] = nPrecioUHA.ToString("N6", new CultureInfo("en-US"));                                 //UINT
 
@@ -473,17 +473,17 @@ namespace Parser.DTO
                                 ResultTable["VolumenTotal"] = oIntegradoHecho.VolumenTotal_124.ToString("#,##0", new CultureInfo("en-US"));      //UINT
                                 ResultTable["ImporteTotal"] = oIntegradoHecho.ImporteTotal_132.ToString("N2", new CultureInfo("en-US"));        //DOUBLE
 
-                                ResultTable["PrecioMaxDia"] = oIntegradoHecho.PrecioMaxDia_107.ToString("N", new CultureInfo("en-US"));         //FLOAT
-                                ResultTable["PrecioMinDia"] = oIntegradoHecho.PrecioMaxDia_107.ToString("N", new CultureInfo("en-US"));         //FLOAT
+                                ResultTable["PrecioMaxDia"] = oIntegradoHecho.PrecioMaxDia_107.ToString("N2", new CultureInfo("en-US"));         //FLOAT
+                                ResultTable["PrecioMinDia"] = oIntegradoHecho.PrecioMinDia_115.ToString("N2", new CultureInfo("en-US"));         //FLOAT
 
-                                // "N" adds separators and two decimals to a count. Example: 1200
+                                // "N2" adds separators and two decimals to a count. Example: 1200
                                 // gives "1,200.00".
-                                ResultTable["NumOperaciones"] = oIntegradoHecho.NumOperaciones_140.ToString("N", new CultureInfo("en-US"));     //ULONG
+                                ResultTable["NumOperaciones"] = oIntegradoHecho.NumOperaciones_140.ToString("N2", new CultureInfo("en-US"));     //ULONG
 
-                                ResultTable["PrecioApertura"] = oIntegradoHecho.PrecioApertura_53.ToString("N", new CultureInfo("en-US"));      //FLOAT
+                                ResultTable["PrecioApertura"] = oIntegradoHecho.PrecioApertura_53.ToString("N2", new CultureInfo("en-US"));      //FLOAT
 
-                                ResultTable["PrecioMax12m"] = oIntegradoHecho.PrecioMax12m_91.ToString("N", new CultureInfo("en-US"));          //FLOAT
-                                ResultTable["PrecioMin12m"] = oIntegradoHecho.PrecioMin12m_99.ToString("N", new CultureInfo("en-US"));          //FLOAT
+                                ResultTable["PrecioMax12m"] = oIntegradoHecho.PrecioMax12m_91.ToString("N2", new CultureInfo("en-US"));          //FLOAT
+                                ResultTable["PrecioMin12m"] = oIntegradoHecho.PrecioMin12m_99.ToString("N2", new CultureInfo("en-US"));          //FLOAT
 
                                 ResultTable["PicoLote"] = Utils.Util.removeNullFromString(Utils.Util.getASCIIStringFromByteArray(oIntegradoHecho.PicoLote_189));
                                 
@@ -532,10 +532,10 @@ namespace Parser.DTO
                             ResultTable["Fecha"] = oIntegradoPostura.Fecha_26.ToString();                       //USHORT
 
                             ResultTable["VolVentaPostura"] = oIntegradoPostura.VolumenVenta_52.ToString("#,##0", new CultureInfo("en-US"));         //UINT
-                            ResultTable["VentaPostura"] = oIntegradoPostura.PrecioVenta_44.ToString("N", new CultureInfo("en-US"));                //FLOAT
+                            ResultTable["VentaPostura"] = oIntegradoPostura.PrecioVenta_44.ToString("N2", new CultureInfo("en-US"));                //FLOAT
 
                             ResultTable["VolCompraPostura"] = oIntegradoPostura.VolumenCompra_40.ToString("#,##0", new CultureInfo("en-US"));     //UINT
-                            ResultTable["CompraPostura"] = oIntegradoPostura.PrecioCompra_32.ToString("N", new CultureInfo("en-US"));               //FLOAT
+                            ResultTable["CompraPostura"] = oIntegradoPostura.PrecioCompra_32.ToString("N2", new CultureInfo("en-US"));               //FLOAT
 
                             if (oIntegradoPostura.PrecioVenta_44 != 0 && oIntegradoPostura.PrecioCompra_32 != 0)
                             {
@@ -1403,9 +1403,7 @@ namespace Parser.DTO
                             ResultTable["Compra"] = oBondesInterno2.Compra_31.ToString();           //UINT
                             ResultTable["Venta"] = oBondesInterno2.Venta_35.ToString();            //UINT
                             ResultTable["Variacionunitaria"] = oBondesInterno2.Variacionunitaria_39.ToString();   //UINT
-                            // Apertura is filled from PrimaPonderada_55, the same field as
-                            // PrimaPonderada below.
-                            ResultTable["Apertura"] = oBondesInterno2.PrimaPonderada_55.ToString();       //UINT
+                            ResultTable["Apertura"] = oBondesInterno2.Apertura_43.ToString();       //UINT
                             ResultTable["Maximo"] = oBondesInterno2.Maximo_47.ToString();           //UINT
                             ResultTable["Minimo"] = oBondesInterno2.Minimo_51.ToString();           //UINT
                             ResultTable["PrimaPonderada"] = oBondesInterno2.PrimaPonderada_55.ToString();  //UINT
@@ -1982,13 +1980,13 @@ namespace Parser.DTO
                                 fPrecioPromedioPonderado = fPrecio;
                             }
 
-                            ResultTable["ValorActualPPP"] = (fPrecioPromedioPonderado / 1000).ToString("N", new CultureInfo("en-US"));                      //FLOAT
-                            ResultTable["Precio"] = (fPrecio / 1000).ToString("N", new CultureInfo("en-US"));                       //FLOAT
+                            ResultTable["ValorActualPPP"] = (fPrecioPromedioPonderado / 1000).ToString("N2", new CultureInfo("en-US"));                      //FLOAT
+                            ResultTable["Precio"] = (fPrecio / 1000).ToString("N2", new CultureInfo("en-US"));                       //FLOAT
                             ResultTable["PrecioAcc"] = (fPrecio / 1000).ToString("N6", new CultureInfo("en-US"));                      //FLOAT
-                            ResultTable["PrecioUHA"] = (fPrecioUHA / 1000).ToString("N", new CultureInfo("en-US"));                   //FLOAT
+                            ResultTable["PrecioUHA"] = (fPrecioUHA / 1000).ToString("N2", new CultureInfo("en-US"));                   //FLOAT
 
-                            ResultTable["VariacionUnitaria"] = (fVariacionUnitaria / 1000).ToString("N", new CultureInfo("en-US"));     //FLOAT
-                            ResultTable["VariacionPorcentual"] = fVarPorcentual.ToString("N", new CultureInfo("en-US"));    //FLOAT
+                            ResultTable["VariacionUnitaria"] = (fVariacionUnitaria / 1000).ToString("N2", new CultureInfo("en-US"));     //FLOAT
+                            ResultTable["VariacionPorcentual"] = fVarPorcentual.ToString("N2", new CultureInfo("en-US"));    //FLOAT
                             ResultTable["VariacionPorcentualAcc"] = fVarPorcentual.ToString("N6", new CultureInfo("en-US"));    //FLOAT
 
 
@@ -2061,10 +2059,10 @@ namespace Parser.DTO
                             ResultTable["VolVentaPostura"] = oPosturas.VolumenVenta_6.ToString("#,##0");       //ULONG
                             // The displayed prices are divided by 1000. The spread below is
                             // computed from the same undivided fields.
-                            ResultTable["VentaPostura"] = (oPosturas.PrecioVenta_10 / 1000).ToString("N", new CultureInfo("en-US"));        //FLOAT
+                            ResultTable["VentaPostura"] = (oPosturas.PrecioVenta_10 / 1000).ToString("N2", new CultureInfo("en-US"));        //FLOAT
 
                             ResultTable["VolCompraPostura"] = oPosturas.VolumenCompra_14.ToString("#,##0");        //ULONG
-                            ResultTable["CompraPostura"] = (oPosturas.PrecioCompra_18 / 1000).ToString("N", new CultureInfo("en-US"));      //FLOAT
+                            ResultTable["CompraPostura"] = (oPosturas.PrecioCompra_18 / 1000).ToString("N2", new CultureInfo("en-US"));      //FLOAT
 
                             if (oPosturas.PrecioVenta_10 != 0 && oPosturas.PrecioCompra_18 != 0)
                             {
@@ -2096,22 +2094,22 @@ namespace Parser.DTO
                             ResultTable["FechaUltimo"] = oIPC.FechaIndiceAnterior_36.ToString();                //USHORT
 
                             ResultTable["Hora"] = GetHourMinute(oIPC.Hora_4.ToString());                        //ULONG
-                            ResultTable["HoraCompleta"] = GetHourMinute(oIPC.HoraCompleta_62.ToString());       //ULONG
+                            ResultTable["HoraCompleta"] = GetHourFull(oIPC.HoraCompleta_62.ToString());       //ULONG
                             
                             ResultTable["Precio"] = oIPC.Indice_8.ToString("N6", new CultureInfo("en-US"));                         //FLOAT
                             ResultTable["PrecioAcc"] = oIPC.Indice_8.ToString("N6", new CultureInfo("en-US"));                      //FLOAT
-                            ResultTable["PrecioUHA"] = oIPC.IndiceAnterior_32.ToString("N", new CultureInfo("en-US"));               //FLOAT
+                            ResultTable["PrecioUHA"] = oIPC.IndiceAnterior_32.ToString("N2", new CultureInfo("en-US"));               //FLOAT
 
-                            ResultTable["VariacionUnitaria"] = oIPC.VariacionUnitaria_12.ToString("N", new CultureInfo("en-US"));   //FLOAT
-                            ResultTable["VariacionPorcentual"] = oIPC.VariacionPorcentual_16.ToString("N", new CultureInfo("en-US"));     //FLOAT
+                            ResultTable["VariacionUnitaria"] = oIPC.VariacionUnitaria_12.ToString("N2", new CultureInfo("en-US"));   //FLOAT
+                            ResultTable["VariacionPorcentual"] = oIPC.VariacionPorcentual_16.ToString("N2", new CultureInfo("en-US"));     //FLOAT
                             // Only the "Acc" percentage is computed locally. VariacionPorcentual
                             // comes from the packet as is.
                             ResultTable["VariacionPorcentualAcc"] = CalculatePercentageChange(oIPC.Indice_8, oIPC.IndiceAnterior_32).ToString("N6", new CultureInfo("en-US"));     //FLOAT
 
                             ResultTable["Volumen"] = oIPC.Volumen_20.ToString("#,##0");                                             //ULONG
                             ResultTable["Importe"] = oIPC.Importe_24.ToString("#,##0");                                             //DOUBLE
-                            ResultTable["PrecioMaxDia"] = oIPC.IndiceMaximoDia_38.ToString("N", new CultureInfo("en-US"));          //FLOAT
-                            ResultTable["PrecioMinDia"] = oIPC.IndiceMinimoDia_42.ToString("N", new CultureInfo("en-US"));          //FLOAT
+                            ResultTable["PrecioMaxDia"] = oIPC.IndiceMaximoDia_38.ToString("N2", new CultureInfo("en-US"));          //FLOAT
+                            ResultTable["PrecioMinDia"] = oIPC.IndiceMinimoDia_42.ToString("N2", new CultureInfo("en-US"));          //FLOAT
 
                             if (Parser.DataFeed.DataParser.strTraceSymbol != null && Parser.DataFeed.DataParser.strTraceSymbol.Contains(ResultTable["UniqueKey"].ToString()))
                             {
@@ -2168,7 +2166,7 @@ namespace Parser.DTO
 
                             if (oAccionesUSA.banderaHecho_Precio)
                             {
-                                ResultTable["Precio"] = oAccionesUSA.Hecho_Precio_46.ToString("N", new CultureInfo("en-US"));
+                                ResultTable["Precio"] = oAccionesUSA.Hecho_Precio_46.ToString("N2", new CultureInfo("en-US"));
                                 ResultTable["PrecioAcc"] = oAccionesUSA.Hecho_Precio_46.ToString("N6", new CultureInfo("en-US"));
                             }
                             if (oAccionesUSA.banderaHecho_Bolsa) ResultTable["Hecho_Bolsa"] = oAccionesUSA.Hecho_Bolsa_50.ToString();
@@ -2189,7 +2187,7 @@ namespace Parser.DTO
                             if (oAccionesUSA.banderaConvenio) ResultTable["Convenio"] = oAccionesUSA.Convenio_71.ToString();
                             if (oAccionesUSA.banderaVolumenAcumulado) ResultTable["VolumenTotal"] = (oAccionesUSA.VolumenAcumulado_75 / 1000).ToString("#,##0");
                             if (oAccionesUSA.banderaNumeroOperaciones) ResultTable["NumeroOperaciones"] = oAccionesUSA.NumeroOperaciones_79.ToString();
-                            if (oAccionesUSA.banderaPrecioCierre) ResultTable["PrecioUHA"] = oAccionesUSA.PrecioCierre_81.ToString("N", new CultureInfo("en-US"));
+                            if (oAccionesUSA.banderaPrecioCierre) ResultTable["PrecioUHA"] = oAccionesUSA.PrecioCierre_81.ToString("N2", new CultureInfo("en-US"));
 
                             // Change fields need both the trade price and the close in the same
                             // packet. Otherwise they are left out.
@@ -2209,8 +2207,8 @@ namespace Parser.DTO
                                     fVarPorcentualUSA = (float)(fVariacionUnitariaUSA * 100.0f / (fPrecioCierreUSA * 1.0f));
                                 }
 
-                                ResultTable["VariacionUnitaria"] = fVariacionUnitariaUSA.ToString("N", new CultureInfo("en-US"));
-                                ResultTable["VariacionPorcentual"] = fVarPorcentualUSA.ToString("N", new CultureInfo("en-US"));
+                                ResultTable["VariacionUnitaria"] = fVariacionUnitariaUSA.ToString("N2", new CultureInfo("en-US"));
+                                ResultTable["VariacionPorcentual"] = fVarPorcentualUSA.ToString("N2", new CultureInfo("en-US"));
                                 ResultTable["VariacionPorcentualAcc"] = fVarPorcentualUSA.ToString("N6", new CultureInfo("en-US"));
 
                                 // This one market/value/exchange combination gets four decimals
@@ -2266,7 +2264,7 @@ namespace Parser.DTO
 
                             // Dollar records are also partial, and each value is written only when
                             // its flag is set.
-                            if (oDolar.bIndicadorCierre) ResultTable["IndicadorCierre"] = oDolar.bIndicadorCierre.ToString();
+                            if (oDolar.bIndicadorCierre) ResultTable["IndicadorCierre"] = oDolar.btIndicCierre.ToString();
                             if (oDolar.bCompraPrecio) ResultTable["CompraCash"] = oDolar.fComparaPrecio.ToString();
                             if (oDolar.bVentaPrecio) ResultTable["VentaCash"] = oDolar.fVentaPrecio.ToString();
                             if (oDolar.bCompraVarPts) ResultTable["CashCompraVarPTS"] = oDolar.fCompraVarPTS.ToString();

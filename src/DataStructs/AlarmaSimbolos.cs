@@ -128,6 +128,8 @@ namespace Parser.DTO.DataStructs
         /// <returns></returns>
         public override StructuredDataType getStructuredDataTypeEnum()
         {
+            if (isDolar)
+                return StructuredDataType.AlarmaDolar;
             return StructuredDataType.AlarmaSimbolos;
         }
 

@@ -37,9 +37,9 @@ namespace Parser.Tests
             return Record.Seq((ushort)(19 + 1 + data.Length), simbolo.PadRight(13, '\0'), (ushort)32, (ushort)1, (ushort)74, (byte)(compressed ? 1 : 0), data);
         }
 
-        private static byte[] DolarItem(string proveedor, float compra, bool compressed)
+        private static byte[] DolarItem(string proveedor, byte indicadorCierre, float compra, bool compressed)
         {
-            byte[] data = Record.Seq((byte)1, (byte)0x06, compra, compra + 0.1f);
+            byte[] data = Record.Seq((byte)1, (byte)0x07, indicadorCierre, compra, compra + 0.1f);
             data = compressed ? Record.Deflate(data) : data;
             int size = 2 + 1 + 10 + 1 + proveedor.Length + data.Length;
             return Record.Seq((ushort)size, (byte)(compressed ? 1 : 0), (ushort)0, (ushort)0, (ushort)1030, (ushort)8, (ushort)4096, (byte)proveedor.Length, proveedor, data);
@@ -67,15 +67,16 @@ namespace Parser.Tests
         {
             List<JObject> lines = parser.Publish(
                 ParserFixture.Datagram(129, "BIVA", Record.Of(214, 0, (ushort)1, 2, (ushort)3, 4, "ACC", 17, (ushort)17, 19, "BIVASYM", 47, (ushort)23000, 49, 10301500u, 61, 25.5d, 69, 300d, 127, (short)'A', 175, 300d, 183, 7650d, 191, (ushort)23000, 193, 10301500u))
-                .Concat(ParserFixture.Datagram(135, "INTG", Record.Of(219, 0, (ushort)1, 2, (ushort)3, 17, (ushort)2, 19, "INTSYM", 47, (ushort)23000, 49, 10301500u, 61, 30.25d, 69, 400u, 123, (byte)'A', 198, 400u, 212, 10301500u)))
+                .Concat(ParserFixture.Datagram(135, "INTG", Record.Of(219, 0, (ushort)1, 2, (ushort)3, 17, (ushort)2, 19, "INTSYM", 47, (ushort)23000, 49, 10301500u, 61, 30.25d, 69, 400u, 107, 16.5d, 115, 15.25d, 123, (byte)'A', 198, 400u, 212, 10301500u)))
                 .Concat(ParserFixture.Datagram(132, "CRIP", Record.Of(181, 0, (short)10, 2, (short)1, 4, (short)1010, 6, "BTCUSD", 27, 0.5d, 35, 43000d, 43, (short)23000)))
                 .Concat(ParserFixture.Datagram(0, "IDX", Record.Of(181, 0, (short)1, 2, "INDSECT", 26, (short)1431, 42, 1050f, 46, 1000f, 90, (ushort)64))).ToArray());
             Assert.Equal(new[] { "1.3.17.BIVASYM", "1.3.2.INTSYM", "10.1.1010.BTCUSD" + new string('\0', 15), "IS.64.1.0.INDSECT" }, Field(lines, "UniqueKey"));
             Assert.Equal(new[] { "129", "135", "132", "64" }, Field(lines, "Muestra"));
-            Assert.Equal(new[] { "25.500", "30.250", "43000.0", "1050" }, Field(lines, "Precio").Take(2).Concat(Field(lines, "Price").Skip(2).Take(1)).Concat(Field(lines, "Precio").Skip(3)));
+            Assert.Equal(new[] { "25.50", "30.25", "43000.0", "1050" }, Field(lines, "Precio").Take(2).Concat(Field(lines, "Price").Skip(2).Take(1)).Concat(Field(lines, "Precio").Skip(3)));
             Assert.Equal(new[] { "300", "400", "0.5" }, new[] { (string)lines[0]["VolumenUltimo"], (string)lines[1]["Volumen"], (string)lines[2]["Amount"] });
             Assert.Equal(new[] { "10:30:15", "10:30:15" }, Field(lines, "HoraUltimo").Take(2));
             Assert.Equal("5.00", (string)lines[3]["VariacionPorcentual"]);
+            Assert.Equal(new[] { "16.50", "15.25" }, new[] { (string)lines[1]["PrecioMaxDia"], (string)lines[1]["PrecioMinDia"] });
         }
 
         [Fact]
@@ -88,8 +89,8 @@ namespace Parser.Tests
                 .Concat(ParserFixture.Datagram(133, "CRIP", Record.Of(181, 0, (short)10, 2, (short)1, 4, (short)1010, 6, "BTCUSD", 27, (short)1, 29, 42999d, 37, 0.25d, 45, (short)23000))).ToArray());
             Assert.Equal(new[] { "P.1.1.0.AMXL", "P.1.3.17.BIVASYM", "P.1.3.2.INTSYM", "P.10.1.1010.BTCUSD" + new string('\0', 15) }, Field(lines, "UniqueKey"));
             Assert.Equal(new[] { "4", "130", "136", "133" }, Field(lines, "Muestra"));
-            Assert.Equal(new[] { "17.400", "25.400", "30.200" }, Field(lines, "CompraPostura").Take(3));
-            Assert.Equal(new[] { "17.500", "25.600", "30.300" }, Field(lines, "VentaPostura").Take(3));
+            Assert.Equal(new[] { "17.40", "25.40", "30.20" }, Field(lines, "CompraPostura").Take(3));
+            Assert.Equal(new[] { "17.50", "25.60", "30.30" }, Field(lines, "VentaPostura").Take(3));
             Assert.Equal(new[] { "2,000", "100", "100" }, Field(lines, "VolCompraPostura").Take(3));
             Assert.Equal(new[] { "42999.0", "0.25" }, new[] { (string)lines[3]["Price"], (string)lines[3]["Amount"] });
         }
@@ -122,13 +123,15 @@ namespace Parser.Tests
             Assert.Equal(muestras.Keys.Select(valor => "4." + valor + ".0." + ("INSTRUMENTO" + valor).PadRight(13).Substring(0, 13)), Field(lines, "UniqueKey"));
             Assert.Equal(muestras.Values, Field(lines, "Muestra"));
             Assert.All(lines, l => Assert.Equal(new[] { "23000", "103015" }, new[] { (string)l["Fecha"], (string)l["Hora"] }));
+            JObject bondes = parser.Publish(Elemento(4, 9, 0, "BONDES", new byte[] { 0x13, 0x24 }, (ushort)23000, 103015u, "M280101", 13.5f, 16.5f)).Single();
+            Assert.Equal(new[] { "13.5", "16.5" }, new[] { (string)bondes["Apertura"], (string)bondes["PrimaPonderada"] });
         }
 
         [Fact]
         public void IpcIndexIsPublished()
         {
-            JObject ipc = parser.Publish(ParserFixture.Datagram(46, "IPC", Record.Of(66, 0, (ushort)1, 2, (ushort)1, 4, (ushort)1431, 6, (ushort)23000, 8, 52000.5f, 12, 500.5f, 16, 0.97f, 20, 123456u, 46, (ushort)1, 48, "IPC"))).Single();
-            Assert.Equal(new[] { "1.1.0.IPC" + new string('\0', 11), "46", "14:31", "52,000.500000", "500.500", "123,456" }, new[] { "UniqueKey", "Muestra", "Hora", "Precio", "VariacionUnitaria", "Volumen" }.Select(f => (string)ipc[f]));
+            JObject ipc = parser.Publish(ParserFixture.Datagram(46, "IPC", Record.Of(66, 0, (ushort)1, 2, (ushort)1, 4, (ushort)1431, 6, (ushort)23000, 8, 52000.5f, 12, 500.5f, 16, 0.97f, 20, 123456u, 46, (ushort)1, 48, "IPC", 62, 14302512u))).Single();
+            Assert.Equal(new[] { "1.1.0.IPC" + new string('\0', 11), "46", "14:31", "14:30:25", "52,000.500000", "500.50", "123,456" }, new[] { "UniqueKey", "Muestra", "Hora", "HoraCompleta", "Precio", "VariacionUnitaria", "Volumen" }.Select(f => (string)ipc[f]));
         }
 
         [Fact]
@@ -152,9 +155,10 @@ namespace Parser.Tests
         [Fact]
         public void DollarIsOneRecordPerItemCompressedOrNot()
         {
-            List<JObject> lines = parser.Publish(ParserFixture.Datagram(43, "DLR", Record.Seq((ushort)23000, (byte)2, DolarItem("BANXICO", 17.25f, true), DolarItem("FIX", 17.3f, false))));
+            List<JObject> lines = parser.Publish(ParserFixture.Datagram(43, "DLR", Record.Seq((ushort)23000, (byte)2, DolarItem("BANXICO", 0, 17.25f, true), DolarItem("FIX", 2, 17.3f, false))));
             Assert.Equal(new[] { "4096.8.0.BANXICO", "4096.8.0.FIX" }, Field(lines, "UniqueKey"));
             Assert.Equal(new[] { "43", "43" }, Field(lines, "Muestra"));
+            Assert.Equal(new[] { "0", "2" }, Field(lines, "IndicadorCierre"));
             Assert.Equal(new[] { "17.25", "17.3" }, Field(lines, "CompraCash"));
             Assert.Equal(new[] { "17.35", "17.4" }, Field(lines, "VentaCash"));
             Assert.Equal(new[] { "10:30", "10:30" }, Field(lines, "Hora"));
@@ -182,11 +186,13 @@ namespace Parser.Tests
         public void NoteAndSymbolAlarmsArePublished()
         {
             List<JObject> lines = parser.Publish(Alarma("ana", 2, Record.Seq((ushort)0, (byte)1, (byte)0x14, 555u, (ushort)7))
-                .Concat(Alarma("luis", 1, Record.Seq((ushort)0, (byte)1, (byte)0x1E, (ushort)1, (ushort)3, (ushort)0, (ushort)4, "AMXL", (byte)1, (byte)0x01, 17.5f))).ToArray());
-            Assert.Equal(new[] { "AN.ana", "AS.luis" }, Field(lines, "UniqueKey"));
-            Assert.Equal(new[] { "532", "533" }, Field(lines, "Muestra"));
-            Assert.Equal(new[] { "99", "99" }, Field(lines, "IDAlarma"));
-            Assert.Equal(new[] { "103015", "103015" }, Field(lines, "HoraAlarma"));
+                .Concat(Alarma("luis", 1, Record.Seq((ushort)0, (byte)1, (byte)0x1E, (ushort)1, (ushort)3, (ushort)0, (ushort)4, "AMXL", (byte)1, (byte)0x01, 17.5f)))
+                .Concat(Alarma("eva", 1, Record.Seq((ushort)0, (byte)1, (byte)0x1E, (ushort)4096, (ushort)8, (ushort)0, (ushort)3, "FIX", (byte)2, (byte)0, (byte)0xA0, 17.25f, 17.45f))).ToArray());
+            Assert.Equal(new[] { "AN.ana", "AS.luis", "ADeva" }, Field(lines, "UniqueKey"));
+            Assert.Equal(new[] { "532", "533", "534" }, Field(lines, "Muestra"));
+            Assert.Equal(new[] { "99", "99", "99" }, Field(lines, "IDAlarma"));
+            Assert.Equal(new[] { "103015", "103015", "103015" }, Field(lines, "HoraAlarma"));
+            Assert.Equal(new[] { "3", "17.25", "17.45" }, new[] { "GrupoAlarmas", "fPrecioCompraCash", "fPrecioVentaCash" }.Select(f => (string)lines[2][f]));
             Assert.Equal("555", (string)lines[0]["IDNota"]);
             Assert.Equal(new[] { "AMXL", "1", "3", "17.5" }, new[] { "szSimbolo", "usTipoMercado", "usTipoValor", "fUltimoPrecioValor" }.Select(f => (string)lines[1][f]));
         }
