@@ -84,11 +84,9 @@ namespace Parser.DTO.DatagramStructs
         }
 
         /// <summary>
-        /// This is not an override, so a call through a StructHeader reference runs the empty base
-        /// method and the fields are not filled; only the buffer constructor or a call through this
-        /// type fills them.
+        /// Fills the fields, also when called through a StructHeader reference.
         /// </summary>
-        public void fillVariables(byte[] rawData, bool isBufferLittleEndian)
+        public override void fillVariables(byte[] rawData, bool isBufferLittleEndian)
         {
             setVariablesMatchBufferEndiannes(rawData, isBufferLittleEndian);
         }

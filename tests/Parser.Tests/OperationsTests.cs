@@ -59,6 +59,12 @@ namespace Parser.Tests
             typeof(DataParser).GetField("iBulkDictionary", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new Dictionary<string, DateTime>());
             lines = parser.Publish(Trade("STALE2", 10301500), Trade("STALE2", 10301600));
             Assert.Equal(new[] { "10:30:16" }, lines.Select(l => (string)l["HoraUltimo"]));
+
+            // An empty file starts with no times.
+            File.WriteAllText(file, "");
+            typeof(DataParser).GetField("iBulkDictionary", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new Dictionary<string, DateTime>());
+            lines = parser.Publish(Trade("STALE3", 10301600), Trade("STALE3", 10301500));
+            Assert.Equal(new[] { "10:30:16" }, lines.Select(l => (string)l["HoraUltimo"]));
         }
 
         [Fact]

@@ -1800,16 +1800,16 @@ namespace Parser.DataFeed
                 // above zero, so the read is not retried on every record.
                 if (iBulkDictionary.Count < 1)
                 {
-                    if (!Directory.Exists(path))
+                    if (!Directory.Exists(path + "/Logs"))
                     {
-                        Directory.CreateDirectory(path);
+                        Directory.CreateDirectory(path + "/Logs");
                     }
                     try
                     {
                         using (StreamReader sr = new StreamReader(path + filename))
                         {
                             string allLines = sr.ReadToEnd();
-                            iBulkDictionary = JsonConvert.DeserializeObject<Dictionary<string, DateTime>>(allLines);
+                            iBulkDictionary = JsonConvert.DeserializeObject<Dictionary<string, DateTime>>(allLines) ?? new Dictionary<string, DateTime>();
                         }
                     }
                     catch (Exception ex)

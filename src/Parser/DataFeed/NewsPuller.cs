@@ -156,13 +156,13 @@ namespace Parser.DataFeed
             // 143700.
             if (!int.TryParse(DateTime.Now.ToString("HHmm") + "00", out int time)) throw new Exception(messageGetTimeError);
 
-            int timeLogin = 0;
+            DateTime timeLogin = DateTime.MinValue;
 
             LSAdapterLoggerByDate.Instance.log(messageiInitialized, ConsoleColor.Green, null);
 
             while (true)
             {
-                if (timeLogin <= time)
+                if (timeLogin <= DateTime.Now)
                 {
                     HttpResponseMessage loginResult;
                     // A failed login ends the polling loop for the rest of the run.
@@ -172,7 +172,7 @@ namespace Parser.DataFeed
                     string token = GetToken(loginResponse);
 
                     clientAPI.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
-                    timeLogin = time + 3600000;
+                    timeLogin = DateTime.Now.AddHours(1);
                     loginResult = null;
                 }
 
