@@ -2057,8 +2057,7 @@ namespace Parser.DTO
                             ResultTable["Fecha"] = oPosturas.Fecha_4.ToString();                                //USHORT
 
                             ResultTable["VolVentaPostura"] = oPosturas.VolumenVenta_6.ToString("#,##0");       //ULONG
-                            // The displayed prices are divided by 1000. The spread below is
-                            // computed from the same undivided fields.
+                            // The displayed prices are divided by 1000, and so is the spread below.
                             ResultTable["VentaPostura"] = (oPosturas.PrecioVenta_10 / 1000).ToString("N2", new CultureInfo("en-US"));        //FLOAT
 
                             ResultTable["VolCompraPostura"] = oPosturas.VolumenCompra_14.ToString("#,##0");        //ULONG
@@ -2066,7 +2065,7 @@ namespace Parser.DTO
 
                             if (oPosturas.PrecioVenta_10 != 0 && oPosturas.PrecioCompra_18 != 0)
                             {
-                                nDifPrecio = oPosturas.PrecioVenta_10 - oPosturas.PrecioCompra_18;
+                                nDifPrecio = (oPosturas.PrecioVenta_10 - oPosturas.PrecioCompra_18) / 1000;
 
                                 nDifPrecioPorcent = 100 * ((oPosturas.PrecioVenta_10 / oPosturas.PrecioCompra_18) - 1);
                             }
@@ -2613,10 +2612,10 @@ namespace Parser.DTO
                 v_segundos = v_segundos.Substring(v_segundos.Length - 2, 2);
 
                 v_minutos += strMax6digit.Substring(strMax6digit.Length - 4, 2);
-                v_minutos = v_minutos.Substring(v_segundos.Length - 4, 2);
+                v_minutos = v_minutos.Substring(v_minutos.Length - 2, 2);
 
                 v_horas += strMax6digit.Substring(strMax6digit.Length - 6, 2);
-                v_horas = v_horas.Substring(strMax6digit.Length - 6, 2);
+                v_horas = v_horas.Substring(v_horas.Length - 2, 2);
 
                 strMax6digit = v_horas + ":" + v_minutos + ":" + v_segundos;
                 if (bCentesimas) strMax6digit = strMax6digit + "." + vstCentesimas;

@@ -92,6 +92,7 @@ namespace Parser.Tests
             Assert.Equal(new[] { "17.40", "25.40", "30.20" }, Field(lines, "CompraPostura").Take(3));
             Assert.Equal(new[] { "17.50", "25.60", "30.30" }, Field(lines, "VentaPostura").Take(3));
             Assert.Equal(new[] { "2,000", "100", "100" }, Field(lines, "VolCompraPostura").Take(3));
+            Assert.Equal("0.10", (string)lines[0]["Spread"]);
             Assert.Equal(new[] { "42999.0", "0.25" }, new[] { (string)lines[3]["Price"], (string)lines[3]["Amount"] });
         }
 
