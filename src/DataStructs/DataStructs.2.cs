@@ -148,7 +148,7 @@ namespace Parser.DTO.DataStructs
         /// </summary>
         [FieldOffset(27), MarshalAs(UnmanagedType.I2)]
         public System.UInt16 Fecha_27;
-        [FieldOffset(29), MarshalAs(UnmanagedType.R4)]
+        [FieldOffset(29), MarshalAs(UnmanagedType.U4)]
         public System.UInt32 Hora_29;
         [FieldOffset(33), MarshalAs(UnmanagedType.I2)]
         public System.UInt16 BidAsk_33;

@@ -164,13 +164,13 @@ namespace Parser.DTO.DataStructs
     {
         [MarshalAs(UnmanagedType.U2), FieldOffset(0)]
         public ushort Fecha_0; //0
-        [MarshalAs(UnmanagedType.U2), FieldOffset(2)]
+        [MarshalAs(UnmanagedType.U4), FieldOffset(2)]
         public uint Hora_2; //2
         [MarshalAs(UnmanagedType.U8), FieldOffset(6)]
         public ulong Cupon_6; //6
         [MarshalAs(UnmanagedType.R4), FieldOffset(14)]
         public float Actual_14; //14
-        [MarshalAs(UnmanagedType.U4), FieldOffset(18)]
+        [MarshalAs(UnmanagedType.U1), FieldOffset(18)]
         public byte Colocacion_18; //18
         [MarshalAs(UnmanagedType.U2), FieldOffset(25)]
         public ushort Semana_25; //25
@@ -194,7 +194,7 @@ namespace Parser.DTO.DataStructs
         public float Variacionunitariaprimpond_59; //59
         [MarshalAs(UnmanagedType.R4), FieldOffset(63)]
         public float Cetesreferencia_63; //63
-        [MarshalAs(UnmanagedType.U4), FieldOffset(67)]
+        [MarshalAs(UnmanagedType.U1), FieldOffset(67)]
         public byte Rangocupon_67; //67
     }
 
@@ -207,29 +207,29 @@ namespace Parser.DTO.DataStructs
         public uint Hora_2; //2
         [MarshalAs(UnmanagedType.U4), FieldOffset(6)]
         public uint Cupon_6; //6
-        [MarshalAs(UnmanagedType.R4), FieldOffset(8)]
-        public float Actual_10; //8
-        [FieldOffset(8)]
-        public byte Colocacion_14; //8
-        [MarshalAs(UnmanagedType.U2), FieldOffset(12)]
-        public ushort Semana_21; //12
-        [MarshalAs(UnmanagedType.R4), FieldOffset(14)]
-        public float Anterior_23; //14
-        [MarshalAs(UnmanagedType.R4), FieldOffset(18)]
-        public float Compra_27; //18
-        [MarshalAs(UnmanagedType.R4), FieldOffset(22)]
-        public float Venta_31; //22
-        [MarshalAs(UnmanagedType.R4), FieldOffset(26)]
-        public float VariacionUnitaria_35; //26
+        [MarshalAs(UnmanagedType.R4), FieldOffset(10)]
+        public float Actual_10; //10
+        [FieldOffset(14)]
+        public byte Colocacion_14; //14
+        [MarshalAs(UnmanagedType.U2), FieldOffset(21)]
+        public ushort Semana_21; //21
+        [MarshalAs(UnmanagedType.R4), FieldOffset(23)]
+        public float Anterior_23; //23
+        [MarshalAs(UnmanagedType.R4), FieldOffset(27)]
+        public float Compra_27; //27
+        [MarshalAs(UnmanagedType.R4), FieldOffset(31)]
+        public float Venta_31; //31
+        [MarshalAs(UnmanagedType.R4), FieldOffset(35)]
+        public float VariacionUnitaria_35; //35
         [MarshalAs(UnmanagedType.R4), FieldOffset(39)]
         public float Apertura_39; //39
         [MarshalAs(UnmanagedType.R4), FieldOffset(43)]
         public float Maximo_43; //43
         [MarshalAs(UnmanagedType.R4), FieldOffset(47)]
         public float Minimo_47; //47
-        [MarshalAs(UnmanagedType.U4), FieldOffset(51)]
+        [MarshalAs(UnmanagedType.U1), FieldOffset(51)]
         public byte PlazoDias_51; //51
-        [MarshalAs(UnmanagedType.U4), FieldOffset(66)]
+        [MarshalAs(UnmanagedType.U1), FieldOffset(66)]
         public byte Descripcion_66; //66
     }
 
@@ -249,23 +249,23 @@ namespace Parser.DTO.DataStructs
         /// <summary>
         /// This span covers offsets 6 to 10, which is 5 bytes, ending where EmisoraPIPSA_11 begins.
         /// </summary>
-        [MarshalAs(UnmanagedType.U4), FieldOffset(6)]
+        [MarshalAs(UnmanagedType.U1), FieldOffset(6)]
         public byte TipoValor_6; //6  -  10 Tipovalores TipoValorPIPSA
         /// <summary>
         /// This span covers offsets 11 to 23, which is 13 bytes.
         /// </summary>
-        [MarshalAs(UnmanagedType.U4), FieldOffset(11)]
+        [MarshalAs(UnmanagedType.U1), FieldOffset(11)]
         public byte EmisoraPIPSA_11; //11 - 12 Emisoras PIPSA  -- Texto PIPSA
         /// <summary>
         /// This span covers offsets 24 to 39, which is 16 bytes.
         /// </summary>
-        [MarshalAs(UnmanagedType.U4), FieldOffset(24)]
+        [MarshalAs(UnmanagedType.U1), FieldOffset(24)]
         public byte SeriePIPSA_24; //24 - 13 Tipovalores Serie
         /// <summary>
         /// This span covers offsets 40 to 59, which is 20 bytes, ending where FechaEmision_60
         /// begins.
         /// </summary>
-        [MarshalAs(UnmanagedType.U4), FieldOffset(40)]
+        [MarshalAs(UnmanagedType.U1), FieldOffset(40)]
         public byte Tipo_40; //40
         [MarshalAs(UnmanagedType.U2), FieldOffset(60)]
         public ushort FechaEmision_60; //60
@@ -275,7 +275,7 @@ namespace Parser.DTO.DataStructs
         /// This span covers offsets 64 to 79, which is 16 bytes. The float block starts right after
         /// it at 80.
         /// </summary>
-        [MarshalAs(UnmanagedType.U4), FieldOffset(64)]
+        [MarshalAs(UnmanagedType.U1), FieldOffset(64)]
         public byte Plazo_64; //64
         [MarshalAs(UnmanagedType.R4), FieldOffset(80)]
         public float Actual_80; //80

@@ -18,7 +18,7 @@ namespace Parser.DTO.DataStructs
         [FieldOffset(6), MarshalAs(UnmanagedType.R8)]
         public double StrippedSpread_6;
 
-        [FieldOffset(14), MarshalAs(UnmanagedType.R8)]
+        [FieldOffset(14), MarshalAs(UnmanagedType.U2)]
         public ushort StrippedSpreadChange_14;
 
         [FieldOffset(16), MarshalAs(UnmanagedType.R8)]
@@ -32,43 +32,42 @@ namespace Parser.DTO.DataStructs
         public float DailyReturn_24;
 
         /// <summary>
-        /// This double spans bytes 28 to 35, the next field starts at 36, and the marshal hint
-        /// names a 4-byte type.
+        /// This double spans bytes 28 to 35, and the next field starts at 36.
         /// </summary>
-        [FieldOffset(28), MarshalAs(UnmanagedType.R4)]
+        [FieldOffset(28), MarshalAs(UnmanagedType.R8)]
         public double FaceOS_28;
 
-        [FieldOffset(36), MarshalAs(UnmanagedType.U2)]
+        [FieldOffset(36), MarshalAs(UnmanagedType.R8)]
         public double MktCap_36;
 
-        [FieldOffset(44), MarshalAs(UnmanagedType.U4)]
+        [FieldOffset(44), MarshalAs(UnmanagedType.R4)]
         public float MktCapPctg_44;
 
         [FieldOffset(48), MarshalAs(UnmanagedType.R4)]
         public float AvrLife_48;
 
-        [FieldOffset(52), MarshalAs(UnmanagedType.U2)]
+        [FieldOffset(52), MarshalAs(UnmanagedType.R4)]
         public float EIRDuration_52;
 
-        [FieldOffset(56), MarshalAs(UnmanagedType.U4)]
+        [FieldOffset(56), MarshalAs(UnmanagedType.R4)]
         public float BlendedYTM_56;
 
         [FieldOffset(60), MarshalAs(UnmanagedType.R4)]
         public float StrippedYTM_60;
 
-        [FieldOffset(64), MarshalAs(UnmanagedType.U2)]
+        [FieldOffset(64), MarshalAs(UnmanagedType.R8)]
         public double BlendedSpread_64;
 
-        [FieldOffset(72), MarshalAs(UnmanagedType.U4)]
+        [FieldOffset(72), MarshalAs(UnmanagedType.R4)]
         public float SpreadDuration_72;
 
         [FieldOffset(76), MarshalAs(UnmanagedType.R4)]
         public float DailyChangePctg_76;
 
-        [FieldOffset(80), MarshalAs(UnmanagedType.U2)]
+        [FieldOffset(80), MarshalAs(UnmanagedType.R4)]
         public float MTDChangePctg_80;
 
-        [FieldOffset(84), MarshalAs(UnmanagedType.U4)]
+        [FieldOffset(84), MarshalAs(UnmanagedType.R4)]
         public float YTDChangePctg_84;
     }
 }

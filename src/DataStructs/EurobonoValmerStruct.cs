@@ -15,19 +15,19 @@ namespace Parser.DTO.DataStructs
         [FieldOffset(2), MarshalAs(UnmanagedType.U4)]
         public uint Hora_2;
 
-        [FieldOffset(6), MarshalAs(UnmanagedType.U4)]
+        [FieldOffset(6), MarshalAs(UnmanagedType.U1)]
         public byte TipoValor_6;
 
-        [FieldOffset(11), MarshalAs(UnmanagedType.U4)]
+        [FieldOffset(11), MarshalAs(UnmanagedType.U1)]
         public byte Emisora_11;
 
-        [FieldOffset(21), MarshalAs(UnmanagedType.U4)]
+        [FieldOffset(21), MarshalAs(UnmanagedType.U1)]
         public byte Serie_21;
 
-        [FieldOffset(31), MarshalAs(UnmanagedType.U4)]
+        [FieldOffset(31), MarshalAs(UnmanagedType.U1)]
         public byte Emisor_31;
 
-        [FieldOffset(71), MarshalAs(UnmanagedType.U4)]
+        [FieldOffset(71), MarshalAs(UnmanagedType.U1)]
         public byte Tipo_71;
 
         /// <summary>
@@ -51,19 +51,19 @@ namespace Parser.DTO.DataStructs
         [FieldOffset(113), MarshalAs(UnmanagedType.U2)]
         public ushort FechaVencimiento_113;
 
-        [FieldOffset(115), MarshalAs(UnmanagedType.U4)]
+        [FieldOffset(115), MarshalAs(UnmanagedType.U1)]
         public byte TasaRevision_115;
 
         /// <summary>
         /// Each rating occupies ten bytes, 130 to 139, 140 to 149 and 150 to 159.
         /// </summary>
-        [FieldOffset(130), MarshalAs(UnmanagedType.U4)]
+        [FieldOffset(130), MarshalAs(UnmanagedType.U1)]
         public byte FITCH_130;
 
-        [FieldOffset(140), MarshalAs(UnmanagedType.U4)]
+        [FieldOffset(140), MarshalAs(UnmanagedType.U1)]
         public byte Moodys_140;
 
-        [FieldOffset(150), MarshalAs(UnmanagedType.U4)]
+        [FieldOffset(150), MarshalAs(UnmanagedType.U1)]
         public byte SP_150;
 
         [FieldOffset(160), MarshalAs(UnmanagedType.U2)]
@@ -72,7 +72,7 @@ namespace Parser.DTO.DataStructs
         [FieldOffset(162), MarshalAs(UnmanagedType.U2)]
         public ushort FinCupon_162;
 
-        [FieldOffset(164), MarshalAs(UnmanagedType.U4)]
+        [FieldOffset(164), MarshalAs(UnmanagedType.U1)]
         public byte Moneda_164;
 
         /// <summary>
@@ -109,22 +109,22 @@ namespace Parser.DTO.DataStructs
         [FieldOffset(232), MarshalAs(UnmanagedType.U2)]
         public ushort FrecuenciaPago_332;
 
-        [FieldOffset(234), MarshalAs(UnmanagedType.U4)]
+        [FieldOffset(234), MarshalAs(UnmanagedType.U1)]
         public byte MetodoCalculo_234;
 
-        [FieldOffset(249), MarshalAs(UnmanagedType.U4)]
+        [FieldOffset(249), MarshalAs(UnmanagedType.U1)]
         public byte NombreCorto_249;
 
-        [FieldOffset(261), MarshalAs(UnmanagedType.U4)]
+        [FieldOffset(261), MarshalAs(UnmanagedType.U1)]
         public byte Pais_261;
 
-        [FieldOffset(286), MarshalAs(UnmanagedType.U4)]
+        [FieldOffset(286), MarshalAs(UnmanagedType.U1)]
         public byte Colateral_286;
 
-        [FieldOffset(316), MarshalAs(UnmanagedType.U4)]
+        [FieldOffset(316), MarshalAs(UnmanagedType.U1)]
         public byte SectorEconomico_316;
 
-        [FieldOffset(356), MarshalAs(UnmanagedType.U4)]
+        [FieldOffset(356), MarshalAs(UnmanagedType.U1)]
         public byte CUSIP_356;
 
         /// <summary>
@@ -133,13 +133,13 @@ namespace Parser.DTO.DataStructs
         [FieldOffset(376), MarshalAs(UnmanagedType.U8)]
         public ulong COMMON_376;
 
-        [FieldOffset(384), MarshalAs(UnmanagedType.U4)]
+        [FieldOffset(384), MarshalAs(UnmanagedType.U1)]
         public byte ISIN_384;
 
         /// <summary>
         /// This last text area runs from 399 to 413, ending the 414-byte record.
         /// </summary>
-        [FieldOffset(399), MarshalAs(UnmanagedType.U4)]
+        [FieldOffset(399), MarshalAs(UnmanagedType.U1)]
         public byte ISINVINCULADO_399;
     }
 }

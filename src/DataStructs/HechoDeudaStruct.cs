@@ -16,16 +16,16 @@ namespace Parser.DTO.DataStructs
         /// This uint covers bytes 2 to 5, and the type code is read at 6, so the field's own width
         /// decides what is read.
         /// </summary>
-        [FieldOffset(2), MarshalAs(UnmanagedType.U2)]
+        [FieldOffset(2), MarshalAs(UnmanagedType.U4)]
         public uint Hora_2;
 
-        [FieldOffset(6), MarshalAs(UnmanagedType.U4)]
+        [FieldOffset(6), MarshalAs(UnmanagedType.U1)]
         public byte DeudaTipoValor_6;
 
-        [FieldOffset(10), MarshalAs(UnmanagedType.U4)]
+        [FieldOffset(10), MarshalAs(UnmanagedType.U1)]
         public byte DeudaClaveCotizacion_10;
 
-        [FieldOffset(20), MarshalAs(UnmanagedType.U4)]
+        [FieldOffset(20), MarshalAs(UnmanagedType.U1)]
         public byte DeudaSerie_20;
 
         /// <summary>
@@ -55,7 +55,7 @@ namespace Parser.DTO.DataStructs
         /// <summary>
         /// Bytes 57 to 60 hold the time of the last trade, and the buy price begins at 61.
         /// </summary>
-        [FieldOffset(57), MarshalAs(UnmanagedType.U2)]
+        [FieldOffset(57), MarshalAs(UnmanagedType.U4)]
         public uint DeudaHoraUltimoHecho_57;
 
         [FieldOffset(61), MarshalAs(UnmanagedType.R8)]
@@ -95,16 +95,16 @@ namespace Parser.DTO.DataStructs
         /// The four ratings each hold ten bytes, 149, 159, 169 and 179, and the last one ends at
         /// 188.
         /// </summary>
-        [FieldOffset(149), MarshalAs(UnmanagedType.U4)]
+        [FieldOffset(149), MarshalAs(UnmanagedType.U1)]
         public byte DeudaCalificacionFitch_149;
 
-        [FieldOffset(159), MarshalAs(UnmanagedType.U4)]
+        [FieldOffset(159), MarshalAs(UnmanagedType.U1)]
         public byte DeudaCalificacionMoody_159;
 
-        [FieldOffset(169), MarshalAs(UnmanagedType.U4)]
+        [FieldOffset(169), MarshalAs(UnmanagedType.U1)]
         public byte DeudaCalificacionSP_169;
 
-        [FieldOffset(179), MarshalAs(UnmanagedType.U4)]
+        [FieldOffset(179), MarshalAs(UnmanagedType.U1)]
         public byte DeudaCalificacionHR_179;
 
     }

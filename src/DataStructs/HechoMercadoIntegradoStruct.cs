@@ -5,7 +5,7 @@ namespace Parser.DTO.DataStructs
     /// <summary>
     /// Estructura de datos procesados Integrado
     /// </summary>
-    [StructLayout(LayoutKind.Explicit, Size = 219, Pack = 1)]
+    [StructLayout(LayoutKind.Explicit, Size = 218, Pack = 1)]
     public struct HechoMercadoIntegradoStruct
     {
         /// <summary>

@@ -20,7 +20,7 @@ namespace Parser.DTO.DataStructs
         /// Hora occupies bytes 2 to 5, because the next field starts at 6.
         /// </summary>
         [FieldOffset(2)]
-        [MarshalAs(UnmanagedType.U2)]
+        [MarshalAs(UnmanagedType.U4)]
         public UInt32 Hora_2;
         [FieldOffset(6)]
         [MarshalAs(UnmanagedType.R8)]
@@ -55,7 +55,7 @@ namespace Parser.DTO.DataStructs
         /// at 91. Reading the full text means copying that span from the raw record.
         /// </summary>
         [FieldOffset(66)]
-        [MarshalAs(UnmanagedType.U4)]
+        [MarshalAs(UnmanagedType.U1)]
         public byte Pais_66;
         /// <summary>
         /// YTM del dia anterior

@@ -19,7 +19,7 @@ namespace Parser.DTO.DataStructs
          /// Hora occupies bytes 2 to 5, since Compra starts at 6.
          /// </summary>
          [FieldOffset(2)]
-         [MarshalAs(UnmanagedType.U2)]
+         [MarshalAs(UnmanagedType.U4)]
 		public UInt32 Hora_2;
          [FieldOffset(6)]
          [MarshalAs(UnmanagedType.R4)]
@@ -40,7 +40,7 @@ namespace Parser.DTO.DataStructs
          /// Unidad is mapped as one byte but owns bytes 26 to 40, 15 bytes up to the declared Size.
          /// </summary>
          [FieldOffset(26)]
-         [MarshalAs(UnmanagedType.U4)]
+         [MarshalAs(UnmanagedType.U1)]
 		public byte Unidad_26;
 	}
 }

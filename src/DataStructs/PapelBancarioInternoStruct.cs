@@ -20,7 +20,7 @@ namespace Parser.DTO.DataStructs
          /// Hora occupies bytes 2 to 5, since Apertura starts at 6.
          /// </summary>
          [FieldOffset(2)]
-         [MarshalAs(UnmanagedType.U2)]
+         [MarshalAs(UnmanagedType.U4)]
 		public UInt32 Hora_2;
          [FieldOffset(6)]
          [MarshalAs(UnmanagedType.R4)]

@@ -16,7 +16,7 @@ namespace Parser.DTO.DataStructs
         public ushort Fecha_0;
 
         [FieldOffset(2)]
-        [MarshalAs(UnmanagedType.U2)]
+        [MarshalAs(UnmanagedType.U4)]
         public UInt32 Hora_2;
 
         [FieldOffset(6)]
@@ -27,7 +27,7 @@ namespace Parser.DTO.DataStructs
         /// Only one byte is mapped at offset 10; the next field starts at 17.
         /// </summary>
         [FieldOffset(10)]
-        [MarshalAs(UnmanagedType.U4)]
+        [MarshalAs(UnmanagedType.U1)]
         public byte Colocacion_10;
 
         [FieldOffset(17)]
