@@ -93,7 +93,7 @@ namespace Parser.DTO.DataStructs
 
         public override StructuredData getStructuredDataType()
         {
-            return new BonosPIPSA();
+            return new AlarmaDolar();
         }
 
         /// <summary>

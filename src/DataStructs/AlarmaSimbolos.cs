@@ -333,22 +333,22 @@ namespace Parser.DTO.DataStructs
                 }
                 if ((szMascaraCampos[2] & B5) != 0)
                 {
-                    fPrecioVentaAnterior24Hrs = BitConverter.ToSingle(buffer, i);
+                    fPrecioVenta24Hrs = BitConverter.ToSingle(buffer, i);
                     i = i + 4;
                 }
                 if ((szMascaraCampos[2] & B6) != 0)
                 {
-                    fSpread24Hrs = BitConverter.ToSingle(buffer, i);
+                    fPrecioVentaAnterior24Hrs = BitConverter.ToSingle(buffer, i);
                     i = i + 4;
                 }
                 if ((szMascaraCampos[2] & B7) != 0)
                 {
-                    fPrecioCompra48Hrs = BitConverter.ToSingle(buffer, i);
+                    fSpread24Hrs = BitConverter.ToSingle(buffer, i);
                     i = i + 4;
                 }
                 if ((szMascaraCampos[2] & B8) != 0)
                 {
-                    fPrecioCompraAnterior48Hrs = BitConverter.ToSingle(buffer, i);
+                    fPrecioCompra48Hrs = BitConverter.ToSingle(buffer, i);
                     i = i + 4;
                 }
             }
@@ -356,42 +356,42 @@ namespace Parser.DTO.DataStructs
             {
                 if ((szMascaraCampos[3] & B1) != 0)
                 {
-                    fPrecioVenta48Hrs = BitConverter.ToSingle(buffer, i);
+                    fPrecioCompraAnterior48Hrs = BitConverter.ToSingle(buffer, i);
                     i = i + 4;
                 }
                 if ((szMascaraCampos[3] & B2) != 0)
                 {
-                    fPrecioVentaAnterior48Hrs = BitConverter.ToSingle(buffer, i);
+                    fPrecioVenta48Hrs = BitConverter.ToSingle(buffer, i);
                     i = i + 4;
                 }
                 if ((szMascaraCampos[3] & B3) != 0)
                 {
-                    fSpread48Hrs = BitConverter.ToSingle(buffer, i);
+                    fPrecioVentaAnterior48Hrs = BitConverter.ToSingle(buffer, i);
                     i = i + 4;
                 }
                 if ((szMascaraCampos[3] & B4) != 0)
                 {
-                    fMaxPrecioVenta48Hrs = BitConverter.ToSingle(buffer, i);
+                    fSpread48Hrs = BitConverter.ToSingle(buffer, i);
                     i = i + 4;
                 }
                 if ((szMascaraCampos[3] & B5) != 0)
                 {
-                    fMinPrecioVenta48Hrs = BitConverter.ToSingle(buffer, i);
+                    fMaxPrecioVenta48Hrs = BitConverter.ToSingle(buffer, i);
                     i = i + 4;
                 }
                 if ((szMascaraCampos[3] & B6) != 0)
                 {
-                    fApertura = BitConverter.ToSingle(buffer, i);
+                    fMinPrecioVenta48Hrs = BitConverter.ToSingle(buffer, i);
                     i = i + 4;
                 }
                 if ((szMascaraCampos[3] & B7) != 0)
                 {
-                    fMaximo = BitConverter.ToSingle(buffer, i);
+                    fApertura = BitConverter.ToSingle(buffer, i);
                     i = i + 4;
                 }
                 if ((szMascaraCampos[3] & B8) != 0)
                 {
-                    fMinimo = BitConverter.ToSingle(buffer, i);
+                    fMaximo = BitConverter.ToSingle(buffer, i);
                     i = i + 4;
                 }
             }
@@ -399,15 +399,20 @@ namespace Parser.DTO.DataStructs
             {
                 if ((szMascaraCampos[4] & B1) != 0)
                 {
-                    fStrikePrice = BitConverter.ToSingle(buffer, i);
+                    fMinimo = BitConverter.ToSingle(buffer, i);
                     i = i + 4;
                 }
                 if ((szMascaraCampos[4] & B2) != 0)
                 {
-                    fYTM = BitConverter.ToSingle(buffer, i);
+                    fStrikePrice = BitConverter.ToSingle(buffer, i);
                     i = i + 4;
                 }
                 if ((szMascaraCampos[4] & B3) != 0)
+                {
+                    fYTM = BitConverter.ToSingle(buffer, i);
+                    i = i + 4;
+                }
+                if ((szMascaraCampos[4] & B4) != 0)
                 {
                     usLongitud = BitConverter.ToUInt16(buffer, i);
                     i = i + 2;

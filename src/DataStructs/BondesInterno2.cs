@@ -138,7 +138,7 @@ namespace Parser.DTO.DataStructs
                 // Cupon Mascara B3
                 if ((_bMascara[0] & B3) != 0)
                 {
-                    Cupon_6 = BitConverter.ToUInt32(buffer, index);
+                    Cupon_6 = BitConverter.ToUInt64(buffer, index);
                     index += 8;
                     Debug.WriteLine("Cupon: " + Cupon_6);
                 }

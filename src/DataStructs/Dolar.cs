@@ -83,6 +83,7 @@ namespace Parser.DTO.DataStructs
             List<DolarItem> dolarItems = new List<DolarItem>();
             DolarItem dolarItem = null;
             int TotalBytesAVariar = this.ContentDataIndex;
+            HeaderTotalBytes_variable = TotalBytesAVariar;
             byte[] parcialRawData = Utils.Util.copyByteArray(RawData, TotalBytesAVariar, RawData.Length);
             TotalBytesAVariar = 0;
             for (int i = 0; i < this.CuantosDlrs_2; i++)
@@ -98,6 +99,7 @@ namespace Parser.DTO.DataStructs
                 dolarItem.fillVariables(parcialRawData, Utils.Util.isBufferLittleEndian,this.Fecha_0);
                 dolarItem.StructHeaderDatos = this.StructHeaderDatos;
                 TotalBytesAVariar = (int)dolarItem.getHeaderTotalBytes();
+                HeaderTotalBytes_variable += TotalBytesAVariar;
                 dolarItems.Add(dolarItem);
             }
             return dolarItems;

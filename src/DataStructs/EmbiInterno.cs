@@ -112,8 +112,7 @@ namespace Parser.DTO.DataStructs
             usBolsa = _usBolsa;
             strSimbolo = Util.getStringFromByteArray(_bSimbolo);
             System.Diagnostics.Debug.WriteLine("-------------embi." + usTipoMercado + "." + usTipoValor + "." + usBolsa + "." + strSimbolo + "-----------------");
-            // Indents the trace lines for this message. The matching decrement is inside the mask
-            // byte 2 block only.
+            // Indents the trace lines for this message; the matching decrement is at the end.
             System.Diagnostics.Debug.IndentLevel++;
             int acumulador = 0;
             // With an empty mask, no field is read and every value keeps its default.
@@ -154,10 +153,9 @@ namespace Parser.DTO.DataStructs
                 // Mask byte 2 uses only two bits. Any other bits set there are ignored.
                 if ((_bMascara[2] & BIT_FLAG_1) != 0) { MTDChangePctg_80 = BitConverter.ToSingle(buffer, acumulador); acumulador += 4; System.Diagnostics.Debug.WriteLine("MTD Change %: " + MTDChangePctg_80); } 
 		        if ((_bMascara[2] & BIT_FLAG_2) != 0) { YTDChangePctg_84 = BitConverter.ToSingle(buffer, acumulador); acumulador += 4; System.Diagnostics.Debug.WriteLine("YTD Change %: " + YTDChangePctg_84); }	
-       
-                System.Diagnostics.Debug.IndentLevel--;
 
             }
+            System.Diagnostics.Debug.IndentLevel--;
         }
 
         private void setVariablesMatchBufferEndiannes(byte[] buffer, bool isBufferLittleEndian)

@@ -99,7 +99,7 @@ namespace Parser.DTO.DataStructs
         //group4   5
         public String SectorEconomico_326 = "";//[40]
         public String CUSIP_366 = "";//[20]
-        public uint COMMON_386;
+        public ulong COMMON_386;
         public String ISIN_394 = "";//[15]
         public String ISINVINCULADO_409 = "";//[15]
 
@@ -221,9 +221,8 @@ namespace Parser.DTO.DataStructs
                 // Mask byte 4 uses only its five lowest bits. Higher bits are ignored.
                 if ((_bMascara[4] & BIT_FLAG_1) != 0) { byte[] zone = Util.copyByteArray(buffer, acumulador, acumulador + 40); SectorEconomico_326 = Util.getStringFromByteArray(zone); acumulador += 40; }
                 if ((_bMascara[4] & BIT_FLAG_2) != 0) { byte[] zone = Util.copyByteArray(buffer, acumulador, acumulador + 20); CUSIP_366 = Util.getStringFromByteArray(zone); acumulador += 20; }
-                // 4-byte unsigned integer, which is why ISIN_394 follows COMMON_386 by 8 bytes
-                // only once CUSIP has added its 20.
-                if ((_bMascara[4] & BIT_FLAG_3) != 0) { COMMON_386 = BitConverter.ToUInt32(buffer, acumulador); acumulador += 4; }
+                // 8-byte unsigned integer, so ISIN_394 follows COMMON_386 by 8 bytes.
+                if ((_bMascara[4] & BIT_FLAG_3) != 0) { COMMON_386 = BitConverter.ToUInt64(buffer, acumulador); acumulador += 8; }
                 if ((_bMascara[4] & BIT_FLAG_4) != 0) { byte[] zone = Util.copyByteArray(buffer, acumulador, acumulador + 15); ISIN_394 = Util.getStringFromByteArray(zone); acumulador += 15; }
                 if ((_bMascara[4] & BIT_FLAG_5) != 0) { byte[] zone = Util.copyByteArray(buffer, acumulador, acumulador + 15); ISINVINCULADO_409 = Util.getStringFromByteArray(zone); acumulador += 15; }
 

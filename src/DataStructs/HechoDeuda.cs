@@ -61,7 +61,7 @@ namespace Parser.DTO.DataStructs
         /// <summary>
         /// Días por vencer.
         /// </summary>
-        public uint DeudaDiasPorVencer_31;
+        public ulong DeudaDiasPorVencer_31;
         /// <summary>
         /// Precio de apertura.
         /// </summary>
@@ -301,11 +301,9 @@ namespace Parser.DTO.DataStructs
                 }
                 if ((_bMascara[0] & B8) != 0)
                 {
-                    // With all of byte 0 present, the first mask byte accounts for 35 bytes, but
-                    // the next suffix is _39. The name suffixes therefore do not equal the offsets
-                    // actually read from this point on.
-                    DeudaDiasPorVencer_31 = BitConverter.ToUInt32(buffer, offsetCurrent);
-                    offsetCurrent += 4;//UInt32
+                    // An 8-byte slot: with all of byte 0 present, the next field starts at 39.
+                    DeudaDiasPorVencer_31 = BitConverter.ToUInt64(buffer, offsetCurrent);
+                    offsetCurrent += 8;//UInt64
                 }
 
                 // This check is nested inside the non-empty branch, so byte 1 is examined only

@@ -140,8 +140,8 @@ namespace Parser.DTO.DataStructs {
                         this.ImporteUltimo_183 = BitConverter.ToDouble(_buffer, 183);
                         this.FechaUltimo_191 = BitConverter.ToUInt16(_buffer, 191);
                         this.HoraUltimo_193 = BitConverter.ToUInt32(_buffer, 193);
-                        this.Comprador_195 = BitConverter.ToUInt16(_buffer, 195);
-                        this.Vendedor_197 = BitConverter.ToUInt16(_buffer, 197);
+                        this.Comprador_195 = BitConverter.ToUInt16(_buffer, 197);
+                        this.Vendedor_197 = BitConverter.ToUInt16(_buffer, 199);
                     } else {
                         // Fallback for records without the trailing block: the last-trade fields
                         // repeat the current trade, and the buyer and seller are 0.

@@ -3,7 +3,7 @@ using Parser.Utils;
 namespace Parser.DTO.DataStructs
 {
     /// <summary>
-    /// One integrated trade record from the feed, 219 bytes long. Each field name ends with its
+    /// One integrated trade record from the feed, 218 bytes long. Each field name ends with its
     /// byte offset in that record, and the offsets must stay in step with
     /// HechoMercadoIntegradoStruct.
     /// </summary>
@@ -11,9 +11,9 @@ namespace Parser.DTO.DataStructs
     {
         /// <summary>
         /// Total record length. The last field, FuenteUltimo_217, takes 1 byte at offset 217, so
-        /// the record ends at 217 + 1 = 218 and spans 219 bytes.
+        /// the record spans 217 + 1 = 218 bytes.
         /// </summary>
-        public static readonly int HEADER_TOTAL_BYTES = 219;     // SIZE OF THE BUFFER
+        public static readonly int HEADER_TOTAL_BYTES = 218;     // SIZE OF THE BUFFER
         public HechoMercadoIntegradoStruct hechoMercadoIntegradoStruct;
         public bool IsRawDataEncrypted = true;
         public bool IsRawDataCompressed = false;

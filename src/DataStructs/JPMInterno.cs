@@ -311,10 +311,8 @@ namespace Parser.DTO.DataStructs
                     Debug.WriteLine("Coupon: " + Coupon_99);
                 }
 
-                // The indent is restored only when a second mask byte exists, so it is tied to
-                // that branch rather than to the increment above.
-                Debug.IndentLevel--;
             }
+            Debug.IndentLevel--;
         }
 
         /// <summary>

@@ -224,10 +224,8 @@ namespace Parser.DTO.DataStructs
                     Debug.WriteLine("Unidad: " + Unidad_26);
                 }
 
-                // The indent is restored only inside the non-empty-mask branch, matching the
-                // increment above for the usual case.
-                Debug.IndentLevel--;
             }
+            Debug.IndentLevel--;
         }
 
         /// <summary>

@@ -86,7 +86,7 @@ namespace Parser.DTO.DataStructs
             offset += 2;
             byLongitud_2 = tmpBuffer[offset];
             offset += 1;
-            if (sNumero_Campo_0 < PageItemCAMPO_LAST.MASK_EXENDED_FILED)
+            if (sNumero_Campo_0 >= PageItemCAMPO_LAST.MASK_EXENDED_FILED)
             {
                 isExtendedField = true;
             }

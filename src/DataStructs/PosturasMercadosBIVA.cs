@@ -53,12 +53,12 @@ namespace Parser.DTO.DataStructs
 
         public override int getHeaderTotalBytes()
         {
-            return PosturasMercadosCapitales.HEADER_TOTAL_BYTES;
+            return HEADER_TOTAL_BYTES;
         }
 
         public override StructuredData getStructuredDataType()
         {
-            return new PosturasMercadosCapitales();
+            return new PosturasMercadosBIVA();
         }
 
         public override StructuredDataType getStructuredDataTypeEnum()
@@ -119,10 +119,10 @@ namespace Parser.DTO.DataStructs
             FolioAccion_22 = BitConverter.ToUInt32(result, 22);
             Fecha_26 = BitConverter.ToUInt16(result, 26);
             Hora_28 = BitConverter.ToUInt32(result, 28);
-            PrecioCompra_32 = BitConverter.ToDouble(result, 30);
-            VolumenCompra_40 = BitConverter.ToDouble(result, 38);
-            PrecioVenta_48 = BitConverter.ToDouble(result, 46);
-            VolumenVenta_56 = BitConverter.ToDouble(result, 54);
+            PrecioCompra_32 = BitConverter.ToDouble(result, 32);
+            VolumenCompra_40 = BitConverter.ToDouble(result, 40);
+            PrecioVenta_48 = BitConverter.ToDouble(result, 48);
+            VolumenVenta_56 = BitConverter.ToDouble(result, 56);
         }
 
         public override void fillVariables(byte[] rawData, bool isBufferLittleEndian)

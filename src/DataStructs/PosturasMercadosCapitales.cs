@@ -40,9 +40,6 @@ namespace Parser.DTO.DataStructs
             return this.MemberwiseClone() as PosturasMercadosCapitales;
         }
 
-        /// <summary>
-        /// BolsaCompra_25 is not copied on this path and keeps its default value of 0.
-        /// </summary>
         private unsafe void fillVariablesWithStruct()
         {
             this.TipoValor_0 = posturasMercadosCapitalesStruct.TipoValor_0;
@@ -54,6 +51,7 @@ namespace Parser.DTO.DataStructs
             this.PrecioCompra_18 = posturasMercadosCapitalesStruct.PrecioCompra_18;
             this.Hora_22 = posturasMercadosCapitalesStruct.Hora_22;
             this.BolsaVenta_24 = posturasMercadosCapitalesStruct.BolsaVenta_24;
+            this.BolsaCompra_25 = posturasMercadosCapitalesStruct.BolsaCompra_25;
             this.TipoMercado_26 = posturasMercadosCapitalesStruct.TipoMercado_26;
             fixed (Byte* realPointer = &posturasMercadosCapitalesStruct.Descripcion_28)
             {

@@ -145,12 +145,12 @@ namespace Parser.DTO.DataStructs
 
         public override int getHeaderTotalBytes()
         {
-            return PosturasMercadosCapitales.HEADER_TOTAL_BYTES;
+            return HEADER_TOTAL_BYTES;
         }
 
         public override StructuredData getStructuredDataType()
         {
-            return new PosturasMercadosCapitales();
+            return new PosturasMercadosIntegrado();
         }
 
         public override StructuredDataType getStructuredDataTypeEnum()

@@ -62,6 +62,7 @@ namespace Parser.DTO.DataStructs
             PrecioCompra_18 = posturasMercadosCapitalesStruct.PrecioCompra_18;
             Hora_22 = posturasMercadosCapitalesStruct.Hora_22;
             BolsaVenta_24 = posturasMercadosCapitalesStruct.BolsaVenta_24;
+            BolsaCompra_25 = posturasMercadosCapitalesStruct.BolsaCompra_25;
             TipoMercado_26 = posturasMercadosCapitalesStruct.TipoMercado_26;
             fixed (byte* temp = &posturasMercadosCapitalesStruct.Descripcion_28)
             {
@@ -82,7 +83,7 @@ namespace Parser.DTO.DataStructs
         /// </summary>
         public override StructuredData getStructuredDataType()
         {
-            return new PosturasMercadosCapitales();
+            return new PosturasMercadosTORRIRIA();
         }
 
         public override StructuredDataType getStructuredDataTypeEnum()

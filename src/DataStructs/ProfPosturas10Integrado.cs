@@ -481,7 +481,7 @@ namespace Parser.DTO.DataStructs
             }
             else
             {
-                Utils.LSAdapterLoggerByDate.Instance.log("ProfPosturas10Integrado.cs: fillVariables: rawData == null: TipoMercado: " + usTipoMercado + ", TipoValor: " + usTipoValor + ", Bolsa: " + usBolsa + ", Simbolo: " + bSimbolo, ConsoleColor.DarkYellow, null);
+                Utils.LSAdapterLoggerByDate.Instance.log("ProfPosturas10Integrado.cs: fillVariables: rawData == null: TipoMercado: " + usTipoMercado + ", TipoValor: " + usTipoValor + ", Bolsa: " + usBolsa + ", Simbolo: " + Utils.Util.getStringFromByteArray(bSimbolo), ConsoleColor.DarkYellow, null);
             }
         }
 

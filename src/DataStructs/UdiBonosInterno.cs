@@ -74,8 +74,6 @@ namespace Parser.DTO.DataStructs {
             usBolsa = _usBolsa;
             strSimbolo = Util.getStringFromByteArray(_bSimbolo);
             Debug.WriteLine("-------------udi." + usTipoMercado + "." + usTipoValor + "." + usBolsa + "." + strSimbolo + "-----------------");
-            // The indent is raised even when the mask is empty, but it is lowered only inside the
-            // non-empty branch, so each empty mask leaves the debug indent one level deeper.
             Debug.IndentLevel++;
             int byteCount = 0;
             if (_bMascara.Length != 0) {
@@ -112,8 +110,8 @@ namespace Parser.DTO.DataStructs {
                     byteCount += 4;
                     Debug.WriteLine("Anterior: " + Anterior_19);
                 }
-                Debug.IndentLevel--;
             }
+            Debug.IndentLevel--;
         }
 
         private void setVariablesMatchBufferEndiannes(byte[] buffer, bool isBufferLittleEndian) {

@@ -168,7 +168,7 @@ namespace Parser.Tests
         [Fact]
         public void PageTemplateValuesAndRemovalArePublished()
         {
-            byte[] last = Record.Seq((ushort)5, (byte)4, (byte)1, (byte)2, "18.5");
+            byte[] last = Record.Seq((ushort)0x8005, (byte)4, (byte)1, (byte)2, "18.5");
             byte[] template = ParserFixture.Datagram(45, "PAG", Record.Seq((ushort)23000, (byte)0, (byte)1,
                 (ushort)3, (ushort)12, new byte[2], (ushort)2, (ushort)0, (ushort)1, (ushort)0, "PAGINA".PadRight(60), "CLASE".PadRight(50),
                 (ushort)4, (ushort)0, (byte)1, (byte)2, (byte)3, (byte)4, (byte)10, (byte)6, "TITULO",
@@ -188,12 +188,12 @@ namespace Parser.Tests
         {
             List<JObject> lines = parser.Publish(Alarma("ana", 2, Record.Seq((ushort)0, (byte)1, (byte)0x14, 555u, (ushort)7))
                 .Concat(Alarma("luis", 1, Record.Seq((ushort)0, (byte)1, (byte)0x1E, (ushort)1, (ushort)3, (ushort)0, (ushort)4, "AMXL", (byte)1, (byte)0x01, 17.5f)))
-                .Concat(Alarma("eva", 1, Record.Seq((ushort)0, (byte)1, (byte)0x1E, (ushort)4096, (ushort)8, (ushort)0, (ushort)3, "FIX", (byte)2, (byte)0, (byte)0xA0, 17.25f, 17.45f))).ToArray());
+                .Concat(Alarma("eva", 1, Record.Seq((ushort)0, (byte)1, (byte)0x1E, (ushort)4096, (ushort)8, (ushort)0, (ushort)3, "FIX", (byte)3, (byte)0, (byte)0xA0, (byte)0x10, 17.25f, 17.45f, 17.6f))).ToArray());
             Assert.Equal(new[] { "AN.ana", "AS.luis", "ADeva" }, Field(lines, "UniqueKey"));
             Assert.Equal(new[] { "532", "533", "534" }, Field(lines, "Muestra"));
             Assert.Equal(new[] { "99", "99", "99" }, Field(lines, "IDAlarma"));
             Assert.Equal(new[] { "103015", "103015", "103015" }, Field(lines, "HoraAlarma"));
-            Assert.Equal(new[] { "3", "17.25", "17.45" }, new[] { "GrupoAlarmas", "fPrecioCompraCash", "fPrecioVentaCash" }.Select(f => (string)lines[2][f]));
+            Assert.Equal(new[] { "3", "17.25", "17.45", "17.6" }, new[] { "GrupoAlarmas", "fPrecioCompraCash", "fPrecioVentaCash", "fPrecioVenta24Hrs" }.Select(f => (string)lines[2][f]));
             Assert.Equal("555", (string)lines[0]["IDNota"]);
             Assert.Equal(new[] { "AMXL", "1", "3", "17.5" }, new[] { "szSimbolo", "usTipoMercado", "usTipoValor", "fUltimoPrecioValor" }.Select(f => (string)lines[1][f]));
         }
