@@ -126,6 +126,13 @@ namespace Parser.Tests
             Assert.All(lines, l => Assert.Equal(new[] { "23000", "103015" }, new[] { (string)l["Fecha"], (string)l["Hora"] }));
             JObject bondes = parser.Publish(Elemento(4, 9, 0, "BONDES", new byte[] { 0x13, 0x24 }, (ushort)23000, 103015u, "M280101", 13.5f, 16.5f)).Single();
             Assert.Equal(new[] { "13.5", "16.5" }, new[] { (string)bondes["Apertura"], (string)bondes["PrimaPonderada"] });
+
+            // Eight-byte coupon, days to maturity and COMMON, each followed by the next field.
+            lines = parser.Publish(Elemento(4, 9, 0, "BONDESD", new byte[] { 0x04 }, 5000000000L)
+                .Concat(Elemento(4, 310, 0, "DEUDA", new byte[] { 0x9C, 0x01 }, "BI  ", "CETES     ", "260101 ", 90L, 101.5d))
+                .Concat(Elemento(4, 20, 0, "EUROBONO", new byte[] { 0, 0, 0, 0, 0x0C }, 123456789012L, "US1234567890123")).ToArray());
+            Assert.Equal(new[] { "5000000000", "90", "101.5", "123456789012", "US1234567890123" },
+                new[] { (string)lines[0]["Cupon"], (string)lines[1]["DeudaDiasPorVencer"], (string)lines[1]["DeudaPrecioApertura"], (string)lines[2]["COMMON"], (string)lines[2]["ISIN"] });
         }
 
         [Fact]
