@@ -125,7 +125,7 @@ namespace Parser.DTO.DatagramStructs
                 //Actualizamos cuando realmente se traten
                 if (_datagramRawData != null)
                 {
-                    _datagramRawDataString = Utils.Util.getHexStringFromByteArray(_datagramRawData);
+                    _datagramRawDataString = Util.getHexStringFromByteArray(_datagramRawData);
                 }
                 return _datagramRawDataString;
             }

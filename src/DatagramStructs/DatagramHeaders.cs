@@ -37,8 +37,7 @@ namespace Parser.DTO.DatagramStructs
         BONOS_INTERNO2_INF = 11,
         BONOS_INTERNO2_SUP = 11,
         /// <summary>
-        /// This range, 20 through 59, also contains EMBI's 16? No, 16 lies outside it, but a check
-        /// against these bounds must be inclusive on both ends.
+        /// A check against these bounds must be inclusive on both ends.
         /// </summary>
         EUROBONO_VALMER_INF = 20,
         EUROBONO_VALMER_SUP = 59,

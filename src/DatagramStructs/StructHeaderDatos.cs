@@ -54,8 +54,7 @@ namespace Parser.DTO.DatagramStructs
 
         public virtual StructHeaderDatos Clone()
         {
-            StructHeaderDatos props = this.MemberwiseClone() as StructHeaderDatos;
-            return props;
+            return (StructHeaderDatos)MemberwiseClone();
         }
     }
 }

@@ -7,7 +7,7 @@ namespace Parser.DTO.DatagramStructs
     {
         public static readonly int HEADER_TOTAL_BYTES = 9;
         public byte ucFlags_0;
-        public uint usFolioMensaje_1;
+        public uint ulFolioMensaje_1;
         public ushort usNumPaquete_5;
         public ushort usTotPaquetes_7;
 
@@ -46,7 +46,7 @@ namespace Parser.DTO.DatagramStructs
 
                 ucFlags_0 = temp[0];
 
-                usFolioMensaje_1 = BitConverter.ToUInt32(temp, 1);
+                ulFolioMensaje_1 = BitConverter.ToUInt32(temp, 1);
                 usNumPaquete_5 = BitConverter.ToUInt16(temp, 5);
                 usTotPaquetes_7 = BitConverter.ToUInt16(temp, 7);
             }
@@ -66,8 +66,7 @@ namespace Parser.DTO.DatagramStructs
 
         public virtual StructHeaderInformacion Clone()
         {
-            StructHeaderInformacion props = this.MemberwiseClone() as StructHeaderInformacion;
-            return props;
+            return (StructHeaderInformacion)MemberwiseClone();
         }
     }
 }

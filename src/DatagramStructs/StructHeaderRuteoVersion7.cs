@@ -75,8 +75,7 @@ namespace Parser.DTO.DatagramStructs
 
         public virtual StructHeaderRuteoVersion7 Clone()
         {
-            StructHeaderRuteoVersion7 props = this.MemberwiseClone() as StructHeaderRuteoVersion7;
-            return props;
+            return (StructHeaderRuteoVersion7)MemberwiseClone();
         }
     }
 }

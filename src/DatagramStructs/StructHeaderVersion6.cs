@@ -104,8 +104,7 @@ namespace Parser.DTO.DatagramStructs
 
         public override StructHeader Clone()
         {
-            StructHeaderVersion6 props = this.MemberwiseClone() as StructHeaderVersion6;
-            return props;
+            return (StructHeaderVersion6)MemberwiseClone();
         }
 
         public override void fillVariables(byte[] rawData, bool isBufferLittleEndian)

@@ -26,8 +26,7 @@ namespace Parser.DTO.DatagramStructs
 
         public override StructHeader Clone()
         {
-            StructHeaderVersion7 props = this.MemberwiseClone() as StructHeaderVersion7;
-            return props;
+            return (StructHeaderVersion7)MemberwiseClone();
         }
 
         public override int getHeaderTotalBytes()

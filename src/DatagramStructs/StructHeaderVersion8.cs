@@ -21,8 +21,7 @@ namespace Parser.DTO.DatagramStructs
 
         public override StructHeader Clone()
         {
-            StructHeaderVersion8 props = this.MemberwiseClone() as StructHeaderVersion8;
-            return props;
+            return (StructHeaderVersion8)MemberwiseClone();
         }
     }
 }

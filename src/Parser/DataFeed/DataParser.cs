@@ -152,7 +152,6 @@ namespace Parser.DataFeed
         /// </summary>
         public DataParser(bool isContained, int emittionFrec, int[] allowedDataType, int[] traceDataType, int[] traceExchange, string[] traceSymbol, int summaryReportMinutes)
         {
-            string strlocMessage = "";
             try
             {
                 contained = isContained;
@@ -189,8 +188,7 @@ namespace Parser.DataFeed
                 if (TraceExchange.Contains((int)BolsaEnum.INTEG)) bTrace_Integ = true;
             }catch (Exception ex)
             {
-                strlocMessage = "DataParser: ";
-                LSAdapterLoggerByDate.Instance.log(strlocMessage, ConsoleColor.Red);
+                LSAdapterLoggerByDate.Instance.log("DataParser: ", ConsoleColor.Red);
                 LSAdapterLoggerByDate.Instance.log(ex.Message + ". " + ex.StackTrace, ConsoleColor.Red);
                 SentrySdk.CaptureException(ex);
                 return;
@@ -203,8 +201,7 @@ namespace Parser.DataFeed
         /// </summary>
         public void Start()
         {
-            string strlocMessage = "Data Parser Initialization";
-            LSAdapterLoggerByDate.Instance.log(strlocMessage, ConsoleColor.DarkYellow);
+            LSAdapterLoggerByDate.Instance.log("Data Parser Initialization", ConsoleColor.DarkYellow);
             Thread oParserThread = new Thread(new ThreadStart(initDataParser))
             {
                 IsBackground = true,
@@ -293,7 +290,6 @@ namespace Parser.DataFeed
                         int iReceiveCount = 0;
                         lock (serverDataListReceive)
                         {
-                            serverDataListProcess.Clear();
                             iReceiveCount = serverDataListReceive.Count;
                             // Only the count read under the lock is copied. The same count is
                             // removed later, so nothing that arrived during parsing is lost or
@@ -500,7 +496,7 @@ namespace Parser.DataFeed
                                     // point i sits on the third byte, with currentDatagramIndex 2,
                                     // so the copy starts at i - 2 and covers HEADER_TOTAL_BYTES.
                                     byte[] hv6RawData = Util.copyByteArray(serverData, i - currentDatagramIndex, i - currentDatagramIndex + StructHeaderVersion6.HEADER_TOTAL_BYTES);
-                                    ((StructHeaderVersion6)datagram.StructHeader).fillVariables(hv6RawData, isBufferLittleEndian: Util.isBufferLittleEndian);
+                                    datagram.StructHeader.fillVariables(hv6RawData, isBufferLittleEndian: Util.isBufferLittleEndian);
                                     // The -1 leaves room for the loop's own i++. For example, with
                                     // a 10-byte header and currentDatagramIndex 2, i moves on by 7
                                     // and the loop adds 1, landing on the first routing byte at
@@ -521,8 +517,6 @@ namespace Parser.DataFeed
                                 {
 
                                     datagramParserState = DatagramHeaders.HeaderRuteo;
-
-                                    int SumDataSize = i + dgDatagramSize;
 
                                     // if de StructHeaderVersion7
                                     if ((i - currentDatagramIndex + StructHeaderVersion7.HEADER_TOTAL_BYTES) > (dataLength))
@@ -555,14 +549,8 @@ namespace Parser.DataFeed
                                     }
 
                                     byte[] hv7RawData = Util.copyByteArray(serverData, i - currentDatagramIndex, i - currentDatagramIndex + StructHeaderVersion7.HEADER_TOTAL_BYTES);
-                                    string recibido = "";
-                                    if (hv7RawData != null)
-                                    {
-                                        recibido = BitConverter.ToString(hv7RawData);
-                                        recibido = recibido.Replace("-", "");
-                                    }
 
-                                    ((StructHeaderVersion7)datagram.StructHeader).fillVariables(hv7RawData, isBufferLittleEndian: Util.isBufferLittleEndian);
+                                    datagram.StructHeader.fillVariables(hv7RawData, isBufferLittleEndian: Util.isBufferLittleEndian);
 
                                     ushort usCRCRcv = ((StructHeaderVersion7)datagram.StructHeader).usCRC_4;
                                     // The version-7 header ends in its own 2-byte CRC, computed
@@ -606,13 +594,6 @@ namespace Parser.DataFeed
                                     // header's jump already landed there. Its fields, including
                                     // ucLongSimbolo_11, size the next state.
                                     byte[] hrRawData = Util.copyByteArray(serverData, i, i + StructHeaderRuteoVersion7.HEADER_TOTAL_BYTES);
-                                    string HRrecibido = "";
-                                    
-                                    if (hrRawData != null)
-                                    {
-                                        HRrecibido = BitConverter.ToString(hrRawData);
-                                        HRrecibido = HRrecibido.Replace("-", "");
-                                    }
 
                                     datagram.StructHeaderRuteo.setVariablesMatchBufferEndiannes(hrRawData, Util.isBufferLittleEndian);
                                     i += StructHeaderRuteoVersion7.HEADER_TOTAL_BYTES - 1;
@@ -634,13 +615,6 @@ namespace Parser.DataFeed
                                     // length copies nothing and the jump is -1, so the information
                                     // header is read starting at the following byte.
                                     byte[] simboloRawData = Util.copyByteArray(serverData, i, i + ucSimboloActual_09);
-                                    string Simbolorecibido = "";
-
-                                    if (simboloRawData != null)
-                                    {
-                                        Simbolorecibido = BitConverter.ToString(simboloRawData);
-                                        Simbolorecibido = Simbolorecibido.Replace("-", "");
-                                    }
 
                                     datagram.Simbolo = simboloRawData;
                                     i += (ucSimboloActual_09 - 1);
@@ -661,13 +635,6 @@ namespace Parser.DataFeed
                                     // the part count. Multi-part reassembly below relies on these
                                     // fields.
                                     byte[] vRawData = Util.copyByteArray(serverData, i, i + StructHeaderInformacion.HEADER_TOTAL_BYTES);
-                                    string vrecibido = "";
-
-                                    if (vRawData != null)
-                                    {
-                                        vrecibido = BitConverter.ToString(vRawData);
-                                        vrecibido = vrecibido.Replace("-", "");
-                                    }
 
                                     datagram.StructHeaderInfo.setVariablesMatchBufferEndiannes(vRawData, Util.isBufferLittleEndian);
                                     i = i + StructHeaderInformacion.HEADER_TOTAL_BYTES - 1;
@@ -760,12 +727,6 @@ namespace Parser.DataFeed
                                         // dgDatagramSize bytes, while vRawData keeps the encrypted
                                         // copy used for the CRC check.
                                         bRawData = Util.copyByteArray(serverData, i, i + dgDatagramSize + StructuredData.CRC_HEADER_TOTAL_BYTES);
-                                        string logCPart2 = "";
-                                        if (bRawData != null)
-                                        {
-                                            logCPart2 = BitConverter.ToString(bRawData);
-                                            logCPart2 = logCPart2.Replace("-", "");
-                                        }
 
                                         Encriptado.Desencripta(ref bRawData, dgDatagramSize);
 
@@ -787,12 +748,11 @@ namespace Parser.DataFeed
                                             if (datagram.StructHeaderInfo.usNumPaquete_5 == 1)
                                             {
                                                 m_bPaquetespendientes = true;
-                                                pMensaje = new byte[dgDatagramSize];
                                                 // Only the decrypted payload is kept, without its
                                                 // CRC. The part's own CRC is still checked below
                                                 // against its raw bytes.
-                                                pMensaje = Utils.Util.copyByteArray(bRawData, 0, dgDatagramSize);
-                                                uiCurrentFolio = datagram.StructHeaderInfo.usFolioMensaje_1;
+                                                pMensaje = Util.copyByteArray(bRawData, 0, dgDatagramSize);
+                                                uiCurrentFolio = datagram.StructHeaderInfo.ulFolioMensaje_1;
                                                 string msgPend = "DataParser.parseServerData(): -I\"Paquetes pendientes de llegar 1.\"\n" +
                                                     "-I numeroPaquete = " + datagram.StructHeaderInfo.usNumPaquete_5 + " de " + datagram.StructHeaderInfo.usTotPaquetes_7;
                                                 LSAdapterLoggerByDate.Instance.log(msgPend, ConsoleColor.DarkGreen);
@@ -803,26 +763,23 @@ namespace Parser.DataFeed
                                                 // A part whose folio does not match the message
                                                 // being built is ignored. If part 1 was lost, the
                                                 // later parts are never assembled.
-                                                if (uiCurrentFolio == datagram.StructHeaderInfo.usFolioMensaje_1)
+                                                if (uiCurrentFolio == datagram.StructHeaderInfo.ulFolioMensaje_1)
                                                 {
                                                     m_bPaquetespendientes = true;
-                                                    byte[] cBuffer = new byte[pMensaje.GetLength(0)];
-                                                    cBuffer = Utils.Util.copyByteArray(pMensaje, 0, cBuffer.GetLength(0));
-                                                    pMensaje = new byte[cBuffer.GetLength(0) + dgDatagramSize];
+                                                    byte[] cBuffer = Util.copyByteArray(pMensaje, 0, pMensaje.GetLength(0));
 
                                                     // The new part's payload is appended after the bytes
                                                     // collected so far, so parts must arrive in order. A
                                                     // repeated part is appended twice.
                                                     pMensaje = Util.copyByteArray(bRawData, 0, dgDatagramSize);
-                                                    pMensaje = Utils.Util.ConcatenateByteArrays(cBuffer, pMensaje);
+                                                    pMensaje = Util.ConcatenateByteArrays(cBuffer, pMensaje);
 
 
                                                     if (datagram.StructHeaderInfo.usTotPaquetes_7 == datagram.StructHeaderInfo.usNumPaquete_5)
                                                     {
                                                         bIntegrarDatos = true;
                                                         m_bPaquetespendientes = false;
-                                                        bRawData = new byte[pMensaje.GetLength(0)];
-                                                        bRawData = Utils.Util.copyByteArray(pMensaje, 0, pMensaje.GetLength(0));
+                                                        bRawData = Util.copyByteArray(pMensaje, 0, pMensaje.GetLength(0));
                                                         dgDatagramSize = bRawData.GetLength(0);
                                                         if (datagram.StructHeaderInfo.usNumPaquete_5 < datagram.StructHeaderInfo.usTotPaquetes_7)
                                                         {
@@ -859,14 +816,7 @@ namespace Parser.DataFeed
                                         try
                                         {
                                             byte[] sRawData = Util.copyByteArray(bRawData, 0, StructHeaderDatos.HEADER_TOTAL_BYTES);
-                                            string HD = "";
-                                            if (sRawData != null)
-                                            {
-                                                HD = BitConverter.ToString(sRawData);
-                                                HD = HD.Replace("-", "");
-                                            }
 
-                                            structHeader = new StructHeaderDatos();
                                             structHeader.fillVariables(sRawData, isBufferLittleEndian: Util.isBufferLittleEndian);
                                             checkedData = Util.copyByteArray(bRawData, StructHeaderDatos.HEADER_TOTAL_BYTES, dgDatagramSize);
                                             // The CRC covers the encrypted bytes of this datagram,
@@ -1564,9 +1514,9 @@ namespace Parser.DataFeed
                                             datagramParserState = DatagramHeaders.StartOfHeader;
                                             i--;
                                             currentDatagramIndex = 0;
-                                            // Only CRC failures for type 123 are logged; others
+                                            // Only CRC failures for news (type 123) are logged; others
                                             // are dropped silently.
-                                            if (structHeader.usTipo_0 == 123) LSAdapterLoggerByDate.Instance.log("Desechado mal crc.\nFolio: " + datagram.StructHeaderInfo.usFolioMensaje_1 + "\nTipo: " + structHeader.usTipo_0, ConsoleColor.Red);
+                                            if (structHeader.usTipo_0 == (int)StructuredDataType.Noticias) LSAdapterLoggerByDate.Instance.log("Desechado mal crc.\nFolio: " + datagram.StructHeaderInfo.ulFolioMensaje_1 + "\nTipo: " + structHeader.usTipo_0, ConsoleColor.Red);
                                         }
                                     }
                                 }
@@ -1575,14 +1525,14 @@ namespace Parser.DataFeed
                         }
                         // After the last part has been decoded, the message buffer and folio are
                         // cleared so the next message starts fresh.
-                        if (bIntegrarDatos == true)
+                        if (bIntegrarDatos)
                         {
                             pMensaje = null; uiCurrentFolio = 0;
                             bIntegrarDatos = false;
                         }
                         // This runs after part 1 or a middle part has been stored. i moves by this
                         // part's own payload plus the CRC.
-                        if (m_bPaquetespendientes == true)
+                        if (m_bPaquetespendientes)
                         {
                             i += datagram.getDataSize() + StructuredData.CRC_HEADER_TOTAL_BYTES - 1;
                             datagramParserState = DatagramHeaders.StartOfHeader;
@@ -1769,9 +1719,9 @@ namespace Parser.DataFeed
         /// </summary>
         private static bool IsDeprecatedData(IDictionary dictionaryData, DateTime Chron)
         {
-            int liHoraActual, liMinutoActual, iMinutoActual;
+            int liHoraActual, liMinutoActual, liSegundoActual;
 
-            DateTime dtFechaYHoraActual, tiempoAlmacenado;
+            DateTime tiempoAlmacenado, tiempoRecibido;
             string[] horaMensaje = new string[4];
             int iOffset;
             bool boGuardarArchivo = false;
@@ -1904,30 +1854,26 @@ namespace Parser.DataFeed
                         return false;
                     if (!int.TryParse(horaMensaje[2], out liMinutoActual))
                         return false;
-                    if (!int.TryParse(horaMensaje[3], out iMinutoActual))
+                    if (!int.TryParse(horaMensaje[3], out liSegundoActual))
                         return false;
                     // Hour, minute or second values out of range become 0 instead of rejecting the
                     // record. An hour of "25" turns into midnight of the same day.
                     liHoraActual = (liHoraActual >= 0 && liHoraActual <= 23) ? liHoraActual : 0;
                     liMinutoActual = (liMinutoActual >= 0 && liMinutoActual <= 59) ? liMinutoActual : 0;
-                    iMinutoActual = (iMinutoActual >= 0 && iMinutoActual <= 59) ? iMinutoActual : 0;
-                    Chron = new DateTime(fechaHoraUltimoMovimiento.Year, fechaHoraUltimoMovimiento.Month, fechaHoraUltimoMovimiento.Day, liHoraActual, liMinutoActual, iMinutoActual);
+                    liSegundoActual = (liSegundoActual >= 0 && liSegundoActual <= 59) ? liSegundoActual : 0;
+                    Chron = new DateTime(fechaHoraUltimoMovimiento.Year, fechaHoraUltimoMovimiento.Month, fechaHoraUltimoMovimiento.Day, liHoraActual, liMinutoActual, liSegundoActual);
                 }
-                tiempoAlmacenado = Chron;
-                dtFechaYHoraActual = DateTime.Now;
+                tiempoRecibido = Chron;
 
-                // dtFechaYHoraActual is overwritten by TryGetValue. From here on it holds the
-                // stored time for this key, not the current time. A key seen for the first time
-                // skips both checks and is simply stored.
-                if (iBulkDictionary.TryGetValue(dictionaryData["UniqueKey"].ToString(), out dtFechaYHoraActual))
+                // A key seen for the first time skips both checks and is simply stored.
+                if (iBulkDictionary.TryGetValue(dictionaryData["UniqueKey"].ToString(), out tiempoAlmacenado))
                 {
-                    var segDiferencia = (dtFechaYHoraActual - tiempoAlmacenado).TotalSeconds;
+                    var segDiferencia = (tiempoAlmacenado - tiempoRecibido).TotalSeconds;
                     // Strictly older than the stored time means the record is discarded. An equal
                     // time passes, so repeated updates within the same second are all kept.
-                    if (tiempoAlmacenado < dtFechaYHoraActual)
+                    if (tiempoRecibido < tiempoAlmacenado)
                     {
                         est_Discarded_Data++;
-                        iBulkDictionary.TryGetValue(dictionaryData["UniqueKey"].ToString(), out dtFechaYHoraActual);
                         // Only every 100th discard is logged, so a burst of stale data does not
                         // flood the log.
                         if ((est_Discarded_Data % 100) == 0)
@@ -1935,8 +1881,8 @@ namespace Parser.DataFeed
                             LSAdapterLoggerByDate.Instance.log("ALERT! DISCARDED Data # " + est_Discarded_Data +
                                 ", Out Of Time: [" + dictionaryData["UniqueKey"] +
                                 "] \n Seconds of Difference: " + segDiferencia +
-                                "\n    Last Saved / Received Time: " + dtFechaYHoraActual.ToShortDateString() + " " + dtFechaYHoraActual.ToString("hh:mm:ss.fff tt") +
-                                ", Received DateTime: " + tiempoAlmacenado.ToShortDateString() + " " + tiempoAlmacenado.ToString("hh:mm:ss.fff tt")
+                                "\n    Last Saved / Received Time: " + tiempoAlmacenado.ToShortDateString() + " " + tiempoAlmacenado.ToString("hh:mm:ss.fff tt") +
+                                ", Received DateTime: " + tiempoRecibido.ToShortDateString() + " " + tiempoRecibido.ToString("hh:mm:ss.fff tt")
                                 , ConsoleColor.DarkCyan);
 
                             foreach (string childKey in dictionaryData.Keys)
@@ -1948,15 +1894,14 @@ namespace Parser.DataFeed
                         return true;
                     }
 
-                    segDiferencia = (DateTime.Now - tiempoAlmacenado).TotalSeconds;
+                    segDiferencia = (DateTime.Now - tiempoRecibido).TotalSeconds;
                     // A record more than SecondsOfToleranceDataPacket (2) seconds behind the local
                     // clock is counted as delayed but still broadcast. Every 1000th such record is
                     // logged. On the Hora path the seconds are always 0, so those records usually
                     // count as delayed once a minute has started.
-                    if (tiempoAlmacenado.AddSeconds(SecondsOfToleranceDataPacket) < DateTime.Now)
+                    if (tiempoRecibido.AddSeconds(SecondsOfToleranceDataPacket) < DateTime.Now)
                     {
                         est_Delayed_Data++;
-                        iBulkDictionary.TryGetValue(dictionaryData["UniqueKey"].ToString(), out dtFechaYHoraActual);
                         if (((est_Delayed_Data % 1000) == 0))
                         {
                             LSAdapterLoggerByDate.Instance.log("ALERT! DELAYED Data # " + est_Delayed_Data +
@@ -1964,7 +1909,7 @@ namespace Parser.DataFeed
                                 "] \n Seconds of Difference: " + segDiferencia +
                                 ", Seconds Of Tolerance: " + SecondsOfToleranceDataPacket +
                                 "\n   DateTime Now: " + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToString("hh:mm:ss.fff tt") +
-                                ", Received DateTime: " + tiempoAlmacenado.ToShortDateString() + " " + tiempoAlmacenado.ToString("hh:mm:ss.fff tt")
+                                ", Received DateTime: " + tiempoRecibido.ToShortDateString() + " " + tiempoRecibido.ToString("hh:mm:ss.fff tt")
                                 , ConsoleColor.Cyan);
 
                             foreach (string childKey in dictionaryData.Keys)

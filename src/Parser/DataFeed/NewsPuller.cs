@@ -9,6 +9,7 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
 using System.Threading.Tasks;
+using Parser.DTO.DataStructs;
 using Parser.Utils;
 
 namespace Parser.DataFeed
@@ -130,7 +131,7 @@ namespace Parser.DataFeed
         {
             JObject loginJson = JObject.Parse(loginResponse);
 
-            if (loginJson.ContainsKey("data") == false)
+            if (!loginJson.ContainsKey("data"))
             {
                 LSAdapterLoggerByDate.Instance.log("Login de noticias no contiene data.", ConsoleColor.White, null);
                 return "";
@@ -138,7 +139,7 @@ namespace Parser.DataFeed
 
             JObject dataJson = JObject.Parse(loginJson["data"].ToString());
 
-            if (dataJson.ContainsKey("token") == false)
+            if (!dataJson.ContainsKey("token"))
             {
                 LSAdapterLoggerByDate.Instance.log("Login de noticias no contiene token.", ConsoleColor.White, null);
                 return "";
@@ -173,11 +174,10 @@ namespace Parser.DataFeed
 
                     clientAPI.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
                     timeLogin = DateTime.Now.AddHours(1);
-                    loginResult = null;
                 }
 
                 // Removes entries from the front until at most 200 ids remain.
-                for (int i = 0; 200 < newsIds.Count; i++) newsIds.RemoveAt(0);
+                while (newsIds.Count > 200) newsIds.RemoveAt(0);
 
                 // Not awaited; each pull compares item times against a time read before the
                 // previous minute's delay.
@@ -208,7 +208,7 @@ namespace Parser.DataFeed
 
                 JObject newsJson = JObject.Parse(newsResponse);
 
-                if (newsJson.ContainsKey("data") == false)
+                if (!newsJson.ContainsKey("data"))
                 {
                     LSAdapterLoggerByDate.Instance.log(messageNewsNotData, ConsoleColor.White, null);
                     return;
@@ -261,21 +261,13 @@ namespace Parser.DataFeed
 
                     newItem["UniqueKey"] = "NN." + item["serviceId"].ToString();
 
-                    byte[] headerBytes = Encoding.Default.GetBytes(item["header"].ToString());
-                    String headerString = Encoding.UTF8.GetString(headerBytes);
-                    newItem["Encabezado"] = headerString;
+                    newItem["Encabezado"] = item["header"].ToString();
 
-                    byte[] longBytes = Encoding.Default.GetBytes(item["header"].ToString());
-                    String longString = Encoding.UTF8.GetString(longBytes);
-                    newItem["EncabezadoLargo"] = longString;
+                    newItem["EncabezadoLargo"] = item["header"].ToString();
 
-                    byte[] summaryBytes = Encoding.Default.GetBytes(item["abstract"].ToString());
-                    String summaryString = Encoding.UTF8.GetString(summaryBytes);
-                    newItem["Resumen"] = summaryString;
+                    newItem["Resumen"] = item["abstract"].ToString();
 
-                    byte[] tagsBytes = Encoding.Default.GetBytes(item["tags"].ToString());
-                    String tagsString = Encoding.UTF8.GetString(tagsBytes);
-                    newItem["Etiquetas"] = tagsString;
+                    newItem["Etiquetas"] = item["tags"].ToString();
 
                     newItem["Prioridad"] = item["priority"].ToString();
 
@@ -283,7 +275,7 @@ namespace Parser.DataFeed
 
                     newItem["NumNota"] = newsId.ToString();
 
-                    newItem["Muestra"] = 123.ToString();
+                    newItem["Muestra"] = ((int)StructuredDataType.Noticias).ToString();
 
                     newItem["Servicio"] = item["serviceId"].ToString();
 
@@ -335,9 +327,7 @@ namespace Parser.DataFeed
                 throw new Exception(e.ToString());
             }
 
-            if (dataItem.ContainsKey("message")) return true;
-
-            return false;
+            return dataItem.ContainsKey("message");
         }
     }
 }
