@@ -71,11 +71,11 @@ namespace Parser.DTO
                 DateTime localDate = DateTime.Now;
                 string msgErr = "\n[" + localDate.ToShortDateString() + " " + localDate.ToShortTimeString();
                 msgErr += "] Error on MelrovoStructuredDataDecorator.cs:Clone ";
-                Utils.LSAdapterLoggerByDate.Instance.log(msgErr + e.Message.ToString(), ConsoleColor.DarkYellow);
+                Utils.LSAdapterLoggerByDate.Instance.log(msgErr + e.Message, ConsoleColor.DarkYellow);
                 // The null-conditional operator keeps this line from throwing when there is no
                 // inner exception. The logged text then ends with nothing after the prefix.
                 Utils.LSAdapterLoggerByDate.Instance.log(msgErr + e.InnerException?.ToString(), ConsoleColor.DarkYellow);
-                Utils.LSAdapterLoggerByDate.Instance.log(msgErr + e.StackTrace.ToString(), ConsoleColor.DarkYellow);
+                Utils.LSAdapterLoggerByDate.Instance.log(msgErr + e.StackTrace, ConsoleColor.DarkYellow);
                 Sentry.SentrySdk.CaptureException(e);
             }
 
@@ -141,8 +141,7 @@ namespace Parser.DTO
                 {
                     // Local wall-clock time of conversion with milliseconds, e.g. "09:30:15.042".
                     // The invariant culture keeps the separators fixed whatever the host locale.
-                    string sTimestamp = DateTime.Now.ToString("HH:mm:ss.fff", CultureInfo.InvariantCulture);
-                    ResultTable["Timestamp"] = sTimestamp;
+                    ResultTable["Timestamp"] = DateTime.Now.ToString("HH:mm:ss.fff", CultureInfo.InvariantCulture);
 
                     switch (this.structuredData.getStructuredDataTypeEnum())
                     {
@@ -280,11 +279,6 @@ namespace Parser.DTO
                                 ResultTable["Volumen"] = oBIVAHecho.Volumen_69.ToString();                                                   //ULONG
                                 ResultTable["Importe"] = oBIVAHecho.Importe_77.ToString();                                                   //DOUBLE
 
-                                // These two assignments repeat the ones just above and store the
-                                // same values.
-                                ResultTable["Volumen"] = oBIVAHecho.Volumen_69.ToString();                                                   //ULONG
-                                ResultTable["Importe"] = oBIVAHecho.Importe_77.ToString();                                                   //DOUBLE
-
                                 ResultTable["PrecioUHA"] = oBIVAHecho.PrecioUHA_85.ToString("N2", new CultureInfo("en-US"));                   //FLOAT
                                 ResultTable["FechaPrecioUHA"] = oBIVAHecho.FechaPrecioUHA_93.ToString();                                     //USHORT
 
@@ -305,15 +299,14 @@ namespace Parser.DTO
                                 ResultTable["Isin"] = Utils.Util.removeNullFromString(Utils.Util.getASCIIStringFromByteArray(oBIVAHecho.Isin_153));                     //CHAR[12]
 
                                 // Graficar is forced to "1" here and replaces the StatUpdate-based
-                                // value set earlier. The check on "C" that follows also sets "1".
+                                // value set earlier.
                                 ResultTable["Graficar"] = "1";
-                                if (ResultTable["Movimiento"].ToString() == "C") ResultTable["Graficar"] = "1";
                                 // Trace logging happens only when the BIVA and trade trace
                                 // switches are both on and the trace list either holds the
                                 // wildcard "*.*.*.*" or contains this exact key. Contains is a
                                 // substring test on the whole trace string, so a key that is a
                                 // substring of another traced key also matches.
-                                if (Parser.DataFeed.DataParser.bTrace_BIVA && Parser.DataFeed.DataParser.bTrace_Hechos && Parser.DataFeed.DataParser.strTraceSymbol != null && Parser.DataFeed.DataParser.strTraceSymbol != null && (Parser.DataFeed.DataParser.strTraceSymbol.Contains("*.*.*.*") || Parser.DataFeed.DataParser.strTraceSymbol.Contains(ResultTable["UniqueKey"].ToString())))
+                                if (Parser.DataFeed.DataParser.bTrace_BIVA && Parser.DataFeed.DataParser.bTrace_Hechos && Parser.DataFeed.DataParser.strTraceSymbol != null && (Parser.DataFeed.DataParser.strTraceSymbol.Contains("*.*.*.*") || Parser.DataFeed.DataParser.strTraceSymbol.Contains(ResultTable["UniqueKey"].ToString())))
                                 {
                                     // LogParser is a marker for consumers that this record was
                                     // traced. Untraced records never carry the key.
@@ -406,7 +399,7 @@ namespace Parser.DTO
                                 ResultTable["Comprador"] = oIntegradoHecho.Comprador_35.ToString("D", new CultureInfo("en-US"));     //UINT
                                 ResultTable["Vendedor"] = oIntegradoHecho.Vendedor_37.ToString("D", new CultureInfo("en-US"));       //UINT
 
-                                //The USHORT type represents an unsigned 2-byte integer.The value field holds a number ranging between 0 and 65,535.The USHORT type is exactly the same as the WORD type obfuscated.
+                                //The USHORT type represents an unsigned 2-byte integer.The value field holds a number ranging between 0 and 65,535.The USHORT type is exactly the same as the WORD type.
                                 ushort nFecha = oIntegradoHecho.Fecha_47;
 
                                 ResultTable["Fecha"] = nFecha.ToString();                                                                               //USHORT
@@ -446,12 +439,10 @@ namespace Parser.DTO
 
                                 nPPP = oIntegradoHecho.PPP_178;
 
-                                nPrecioPromedioPonderado = 0.0F;
-
                                 // A PPP of zero or below means the field was not filled, so the
                                 // weighted average falls back to the trade price. Example: PPP 0
                                 // and price 25.5 give ValorActualPPP "25.50".
-                                if (nPPP != 0 && nPPP > 0)          //si el campo PPP llego en 0, quiere decir que el campo no tiene valor y no se edita, así que se da el valor de Precio
+                                if (nPPP > 0)          //si el campo PPP llego en 0, quiere decir que el campo no tiene valor y no se edita, así que se da el valor de Precio
                                 {
                                     nPrecioPromedioPonderado = nPPP;
                                 }
@@ -507,7 +498,7 @@ namespace Parser.DTO
 
                                 // The same gating as the BIVA trades, but driven by the
                                 // integrated-feed trace switch.
-                                if (Parser.DataFeed.DataParser.bTrace_Integ && Parser.DataFeed.DataParser.bTrace_Hechos && Parser.DataFeed.DataParser.strTraceSymbol != null && Parser.DataFeed.DataParser.strTraceSymbol != null && (Parser.DataFeed.DataParser.strTraceSymbol.Contains("*.*.*.*") || Parser.DataFeed.DataParser.strTraceSymbol.Contains(ResultTable["UniqueKey"].ToString())))
+                                if (Parser.DataFeed.DataParser.bTrace_Integ && Parser.DataFeed.DataParser.bTrace_Hechos && Parser.DataFeed.DataParser.strTraceSymbol != null && (Parser.DataFeed.DataParser.strTraceSymbol.Contains("*.*.*.*") || Parser.DataFeed.DataParser.strTraceSymbol.Contains(ResultTable["UniqueKey"].ToString())))
                                 {
                                     ResultTable["LogParser"] = "1";
                                     LogDataPacket(ResultTable, ConsoleColor.DarkGreen);
@@ -635,12 +626,12 @@ namespace Parser.DTO
                             ResultTable["UniqueKey"] = "IS." + oTORRIRIAIndiceSectorial.TipoMercadoNuevo_90.ToString()
                                                          + "." + oTORRIRIAIndiceSectorial.TipoValor_0.ToString() //USHORT
                                                          + "." + oTORRIRIAIndiceSectorial.Bolsa_88.ToString() //USHORT
-                                                         + "." + Utils.Util.getASCIIStringFromByteArray(oTORRIRIAIndiceSectorial.Descripcion_2).ToString().Split('\0')[0];   //CHAR[20]
+                                                         + "." + Utils.Util.getASCIIStringFromByteArray(oTORRIRIAIndiceSectorial.Descripcion_2).Split('\0')[0];   //CHAR[20]
 
                             ResultTable["Muestra"] = "64";                 
                             
                             ResultTable["TipoValor"] = oTORRIRIAIndiceSectorial.TipoValor_0.ToString(); //USHORT
-                            ResultTable["Descripcion"] = Utils.Util.getASCIIStringFromByteArray(oTORRIRIAIndiceSectorial.Descripcion_2).ToString().Split('\0')[0];
+                            ResultTable["Descripcion"] = Utils.Util.getASCIIStringFromByteArray(oTORRIRIAIndiceSectorial.Descripcion_2).Split('\0')[0];
 
                             ResultTable["Comprador"] = oTORRIRIAIndiceSectorial.Comprador_16.ToString(); //ULONG
                             ResultTable["Vendedor"] = oTORRIRIAIndiceSectorial.Vendedor_18.ToString(); //ULONG 
@@ -707,7 +698,7 @@ namespace Parser.DTO
 
                             // One key per news service, e.g. "N.7". Every header is counted in the
                             // daily news file under that key.
-                            ResultTable["UniqueKey"] = "N." + ((DataStructs.EncabezadoNoticias)this.structuredData).Servicio_0.ToString();
+                            ResultTable["UniqueKey"] = "N." + encabezadoNoticias.Servicio_0.ToString();
 
                             logNews(ResultTable["UniqueKey"].ToString());
 
@@ -728,7 +719,7 @@ namespace Parser.DTO
 
                             ResultTable["Color"] = encabezadoNoticias.Color_12.ToString();
 
-                            ResultTable["Encabezado"] = Utils.Util.removeNullFromString(Utils.Util.getASCIIStringFromByteArray(encabezadoNoticias.Encabezado_14)); ;
+                            ResultTable["Encabezado"] = Utils.Util.removeNullFromString(Utils.Util.getASCIIStringFromByteArray(encabezadoNoticias.Encabezado_14));
 
                             break;
                         case DataStructs.StructuredDataType.Noticias:
@@ -744,7 +735,7 @@ namespace Parser.DTO
 
                             // "NN." separates full news bodies from "N." headers of the same
                             // service.
-                            ResultTable["UniqueKey"] = "NN." + ((DataStructs.Noticias)this.structuredData).Servicio_0.ToString();
+                            ResultTable["UniqueKey"] = "NN." + noticias.Servicio_0.ToString();
 
                             ResultTable["Muestra"] = "123";
 
@@ -814,11 +805,11 @@ namespace Parser.DTO
                             ResultTable["Simbolo"] = Utils.Util.removeNullFromString(Utils.Util.getASCIIStringFromByteArray(((DataStructs.ValoresConMasCambios)this.structuredData).Simbolo_7_var));
                             ResultTable["CuantosValores"] = ((DataStructs.ValoresConMasCambios)this.structuredData).CuantosValores_263_var.ToString();
 
-                            List<DataStructs.ValoresConMasCambiosItem> valoresConMasCambiose = ((DataStructs.ValoresConMasCambios)this.structuredData).ValoresConMasCambiosItems_266_var;
+                            List<DataStructs.ValoresConMasCambiosItem> valoresConMasCambios = ((DataStructs.ValoresConMasCambios)this.structuredData).ValoresConMasCambiosItems_266_var;
                             // Each item writes the same set of keys, so later items overwrite
                             // earlier ones and only the last item's values remain. An empty list
                             // leaves only the header fields.
-                            foreach (DataStructs.ValoresConMasCambiosItem vcmci in valoresConMasCambiose)
+                            foreach (DataStructs.ValoresConMasCambiosItem vcmci in valoresConMasCambios)
                             {
                                 ResultTable["Orden"] = vcmci.btOrden.ToString();
                                 ResultTable["TipoMercadoNuevoCampo"] = vcmci.TipoMercadoNuevoCampo_0.ToString();
@@ -1414,8 +1405,8 @@ namespace Parser.DTO
 
                             break;
 
-                        case Parser.DTO.DataStructs.StructuredDataType.BonosInterno2:
-                            Parser.DTO.DataStructs.BonosInterno2 oBonosInterno2 = (Parser.DTO.DataStructs.BonosInterno2)this.structuredData;
+                        case DataStructs.StructuredDataType.BonosInterno2:
+                            DataStructs.BonosInterno2 oBonosInterno2 = (DataStructs.BonosInterno2)this.structuredData;
 
                             ResultTable["TipoPaquete"] = "BonosInterno2";
                             ResultTable["UniqueKey"] = oBonosInterno2.usTipoMercado.ToString() + "." +
@@ -1443,7 +1434,7 @@ namespace Parser.DTO
 
                             break;
                         case DataStructs.StructuredDataType.BonosPIPSA:
-                            Parser.DTO.DataStructs.BonosPIPSA oBonosPIPSA = (Parser.DTO.DataStructs.BonosPIPSA)this.structuredData;
+                            DataStructs.BonosPIPSA oBonosPIPSA = (DataStructs.BonosPIPSA)this.structuredData;
                             
                             ResultTable["TipoPaquete"] = "BonosPIPSA";
                             ResultTable["UniqueKey"] = oBonosPIPSA.usTipoMercado.ToString() + "." +
@@ -1472,8 +1463,8 @@ namespace Parser.DTO
 
 
                             break;
-                        case Parser.DTO.DataStructs.StructuredDataType.EurobonoValmer:
-                            Parser.DTO.DataStructs.EurobonoValmer oEurobonoValmer = (Parser.DTO.DataStructs.EurobonoValmer)this.structuredData;
+                        case DataStructs.StructuredDataType.EurobonoValmer:
+                            DataStructs.EurobonoValmer oEurobonoValmer = (DataStructs.EurobonoValmer)this.structuredData;
 
                             ResultTable["TipoPaquete"] = "EurobonoValmer";
                             ResultTable["UniqueKey"] = oEurobonoValmer.usTipoMercado.ToString() + "." +
@@ -1520,8 +1511,8 @@ namespace Parser.DTO
                             ResultTable["ISIN"] = oEurobonoValmer.ISIN_394.ToString();
                             ResultTable["ISINVINCULADO"] = oEurobonoValmer.ISINVINCULADO_409.ToString();
                             break;
-                        case Parser.DTO.DataStructs.StructuredDataType.HechoDeuda:
-                            Parser.DTO.DataStructs.HechoDeuda oHechoDeuda = (Parser.DTO.DataStructs.HechoDeuda)this.structuredData;
+                        case DataStructs.StructuredDataType.HechoDeuda:
+                            DataStructs.HechoDeuda oHechoDeuda = (DataStructs.HechoDeuda)this.structuredData;
 
                             ResultTable["TipoPaquete"] = "HechoDeuda";
                             ResultTable["UniqueKey"] = oHechoDeuda.usTipoMercado.ToString() + "." +
@@ -1558,8 +1549,8 @@ namespace Parser.DTO
                             ResultTable["DeudaCalificacionSP"] = oHechoDeuda.DeudaCalificacionSP_169.ToString();
                             ResultTable["DeudaCalificacionHR"] = oHechoDeuda.DeudaCalificacionHR_179.ToString();
                             break;
-                        case Parser.DTO.DataStructs.StructuredDataType.IndicadorInterno:
-                            Parser.DTO.DataStructs.IndicadoresInterno oIndicadorInterno = (Parser.DTO.DataStructs.IndicadoresInterno)this.structuredData; 
+                        case DataStructs.StructuredDataType.IndicadorInterno:
+                            DataStructs.IndicadoresInterno oIndicadorInterno = (DataStructs.IndicadoresInterno)this.structuredData; 
 
                             ResultTable["TipoPaquete"] = "IndicadorInterno";
                             ResultTable["UniqueKey"] = oIndicadorInterno.usTipoMercado.ToString() + "." + oIndicadorInterno.usTipoValor.ToString() + "." + oIndicadorInterno.usBolsa.ToString() + "." + oIndicadorInterno.strSimbolo;
@@ -1605,8 +1596,8 @@ namespace Parser.DTO
                             ResultTable["Coupon"] = oJPMInterno.Coupon_99.ToString(); //UINT
                             break;
 
-                        case Parser.DTO.DataStructs.StructuredDataType.MetalesInterno:
-                            Parser.DTO.DataStructs.MetalesInterno oMetalesInterno = (Parser.DTO.DataStructs.MetalesInterno)this.structuredData;
+                        case DataStructs.StructuredDataType.MetalesInterno:
+                            DataStructs.MetalesInterno oMetalesInterno = (DataStructs.MetalesInterno)this.structuredData;
                             ResultTable["TipoPaquete"] = "MetalesInterno";
                             ResultTable["UniqueKey"] = oMetalesInterno.usTipoMercado.ToString() + "." + oMetalesInterno.usTipoValor.ToString() + "." + oMetalesInterno.usBolsa.ToString() + "." + oMetalesInterno.strSimbolo;
 
@@ -1628,8 +1619,8 @@ namespace Parser.DTO
 
                             break;
 
-                        case Parser.DTO.DataStructs.StructuredDataType.PapelBancarioInterno:
-                            Parser.DTO.DataStructs.PapelBancarioInterno oPapelBancarioInterno = (Parser.DTO.DataStructs.PapelBancarioInterno)this.structuredData;
+                        case DataStructs.StructuredDataType.PapelBancarioInterno:
+                            DataStructs.PapelBancarioInterno oPapelBancarioInterno = (DataStructs.PapelBancarioInterno)this.structuredData;
 
                             ResultTable["TipoPaquete"] = "PapelBancarioInterno";
                             ResultTable["UniqueKey"] = oPapelBancarioInterno.usTipoMercado.ToString() + "." +
@@ -1660,8 +1651,8 @@ namespace Parser.DTO
                             break;
 
 
-                        case Parser.DTO.DataStructs.StructuredDataType.UdibonosInterno:
-                            Parser.DTO.DataStructs.UdiBonosInterno oUdibonosInterno = (Parser.DTO.DataStructs.UdiBonosInterno)this.structuredData;
+                        case DataStructs.StructuredDataType.UdibonosInterno:
+                            DataStructs.UdiBonosInterno oUdibonosInterno = (DataStructs.UdiBonosInterno)this.structuredData;
 
                             ResultTable["TipoPaquete"] = "UdibonosInterno";
                             ResultTable["UniqueKey"] = oUdibonosInterno.usTipoMercado.ToString() + "." +
@@ -1922,7 +1913,7 @@ namespace Parser.DTO
                             ResultTable["Comprador"] = oTORRIRIAHecho.Comprador_16.ToString();                       //ULONG
                             ResultTable["Vendedor"] = oTORRIRIAHecho.Vendedor_18.ToString();                         //ULONG 
 
-                            //The USHORT type represents an unsigned 2-byte integer.The value field holds a number ranging between 0 and 65,535.The USHORT type is exactly the same as the WORD type obfuscated.
+                            //The USHORT type represents an unsigned 2-byte integer.The value field holds a number ranging between 0 and 65,535.The USHORT type is exactly the same as the WORD type.
                             ushort nFechaTORRIRIA = oTORRIRIAHecho.Fecha_24;
 
                             ResultTable["Fecha"] = nFechaTORRIRIA.ToString();                                           //USHORT
@@ -1959,7 +1950,7 @@ namespace Parser.DTO
                             }
                             else
                             {
-                                fVarPorcentual = (float)(fVariacionUnitaria * 100.0f / (fPrecioUHA * 1.0f));
+                                fVarPorcentual = fVariacionUnitaria * 100.0f / fPrecioUHA;
                             }
 
                             double fPPP;
@@ -1967,11 +1958,9 @@ namespace Parser.DTO
 
                             fPPP = oTORRIRIAHecho.PPP_133;
 
-                            fPrecioPromedioPonderado = 0.0f;
-
                             // Same fallback as the integrated trades: a PPP of zero or below
                             // publishes the trade price.
-                            if (fPPP != 0 && fPPP > 0)          //si el campo PPP llego en 0, quiere decir que el campo no tiene valor y no se edita, así que se da el valor de Precio
+                            if (fPPP > 0)          //si el campo PPP llego en 0, quiere decir que el campo no tiene valor y no se edita, así que se da el valor de Precio
                             {
                                 fPrecioPromedioPonderado = (float)fPPP;
                             }
@@ -2021,9 +2010,7 @@ namespace Parser.DTO
 
                                 if (ResultTable["PicoLote"].ToString() == "") ResultTable["PicoLote"] = "L";
 
-                                // The raw field's ToString is replaced on the next line by "1" or
-                                // "0", depending on whether the first byte equals 1.
-                                ResultTable["Graficar"] = oTORRIRIAHecho.GraficarStr_180.ToString();
+                                // "1" or "0", depending on whether the first byte equals 1.
                                 if (oTORRIRIAHecho.GraficarStr_180[0] == 1) ResultTable["Graficar"] = "1"; else ResultTable["Graficar"] = "0";
 
                                 // A cancellation is always graphable, so consumers can insert the
@@ -2130,7 +2117,7 @@ namespace Parser.DTO
 
                             // Header type 52 always publishes symbol and identifiers. Other types
                             // publish the identifiers only when the WS2K key flag is set.
-                            if (oAccionesUSA.StructHeaderDatos.usTipo_0 != 52)
+                            if (oAccionesUSA.StructHeaderDatos.usTipo_0 != (ushort)Catalogo.TipoStrucDatos.AccionesUSAVersionMD)
                             {
                                 ResultTable["Simbolo"] = Utils.Util.removeNullFromString(Utils.Util.getASCIIStringFromByteArray(oAccionesUSA.Simbolo_var));
                                 if (oAccionesUSA.banderaLlaveWS2K)
@@ -2203,7 +2190,7 @@ namespace Parser.DTO
                                 }
                                 else
                                 {
-                                    fVarPorcentualUSA = (float)(fVariacionUnitariaUSA * 100.0f / (fPrecioCierreUSA * 1.0f));
+                                    fVarPorcentualUSA = fVariacionUnitariaUSA * 100.0f / fPrecioCierreUSA;
                                 }
 
                                 ResultTable["VariacionUnitaria"] = fVariacionUnitariaUSA.ToString("N2", new CultureInfo("en-US"));
@@ -2363,9 +2350,9 @@ namespace Parser.DTO
                 DateTime localDate = DateTime.Now;
                 string msgErr = "\n[" + localDate.ToShortDateString() + " " + localDate.ToShortTimeString();
                 msgErr += "] Error on MelrovoStructuredDataDecorator.cs:convertStructuredDataToDictionary ";
-                Utils.LSAdapterLoggerByDate.Instance.log(msgErr + e.Message.ToString(), ConsoleColor.DarkYellow);
+                Utils.LSAdapterLoggerByDate.Instance.log(msgErr + e.Message, ConsoleColor.DarkYellow);
                 Utils.LSAdapterLoggerByDate.Instance.log(msgErr + e.InnerException?.ToString(), ConsoleColor.DarkYellow);
-                Utils.LSAdapterLoggerByDate.Instance.log(msgErr + e.StackTrace.ToString(), ConsoleColor.DarkYellow);
+                Utils.LSAdapterLoggerByDate.Instance.log(msgErr + e.StackTrace, ConsoleColor.DarkYellow);
                 Sentry.SentrySdk.CaptureException(e);
             }
 
@@ -2441,9 +2428,9 @@ namespace Parser.DTO
                 DateTime localDate = DateTime.Now;
                 string msgErr = "\n[" + localDate.ToShortDateString() + " " + localDate.ToShortTimeString();
                 msgErr += "] Error on MelrovoStructuredDataDecorator.cs:GetHourMinute ";
-                Utils.LSAdapterLoggerByDate.Instance.log(msgErr + e.Message.ToString(), ConsoleColor.DarkYellow);
+                Utils.LSAdapterLoggerByDate.Instance.log(msgErr + e.Message, ConsoleColor.DarkYellow);
                 Utils.LSAdapterLoggerByDate.Instance.log(msgErr + e.InnerException?.ToString(), ConsoleColor.DarkYellow);
-                Utils.LSAdapterLoggerByDate.Instance.log(msgErr + e.StackTrace.ToString(), ConsoleColor.DarkYellow);
+                Utils.LSAdapterLoggerByDate.Instance.log(msgErr + e.StackTrace, ConsoleColor.DarkYellow);
                 Sentry.SentrySdk.CaptureException(e);
             }
 
@@ -2464,7 +2451,6 @@ namespace Parser.DTO
                 if (Hour.Length < 4)
                     formattime = string.Format("0{0}:{1}", Hour.Substring(0, 1), Hour.Substring(1));
                 else
-                    if (Hour.Length >= 4)
                     formattime = string.Format("{0}:{1}", Hour.Substring(0, 2), Hour.Substring(2));
             }
             catch (Exception e)
@@ -2472,9 +2458,9 @@ namespace Parser.DTO
                 DateTime localDate = DateTime.Now;
                 string msgErr = "\n[" + localDate.ToShortDateString() + " " + localDate.ToShortTimeString();
                 msgErr += "] Error on MelrovoStructuredDataDecorator.cs:FormatHour ";
-                Utils.LSAdapterLoggerByDate.Instance.log(msgErr + e.Message.ToString(), ConsoleColor.DarkYellow);
+                Utils.LSAdapterLoggerByDate.Instance.log(msgErr + e.Message, ConsoleColor.DarkYellow);
                 Utils.LSAdapterLoggerByDate.Instance.log(msgErr + e.InnerException?.ToString(), ConsoleColor.DarkYellow);
-                Utils.LSAdapterLoggerByDate.Instance.log(msgErr + e.StackTrace.ToString(), ConsoleColor.DarkYellow);
+                Utils.LSAdapterLoggerByDate.Instance.log(msgErr + e.StackTrace, ConsoleColor.DarkYellow);
                 Sentry.SentrySdk.CaptureException(e);
             }
 
@@ -2484,19 +2470,17 @@ namespace Parser.DTO
 
         /// <summary>
         /// Writes the record as "|key|value|key|value..." on one log line, in Hashtable enumeration
-        /// order. The counter n is not used.
+        /// order.
         /// </summary>
         public static void LogDataPacket(IDictionary resultTable, ConsoleColor consColor)
         {
-            int n = 0;
             string strRecord = "";
             string strSeparator = "|";
             foreach (string key in resultTable.Keys)
             {
                 strRecord += strSeparator + key + strSeparator + resultTable[key];
-                n++;
             }
-            Utils.LSAdapterLoggerByDate.Instance.log(strRecord.ToString(), consColor);
+            Utils.LSAdapterLoggerByDate.Instance.log(strRecord, consColor);
         }
 
 
@@ -2516,7 +2500,7 @@ namespace Parser.DTO
                 n++;
             }
             strRecord += " }";
-            Utils.LSAdapterLoggerByDate.Instance.log(strRecord.ToString(), consColor);
+            Utils.LSAdapterLoggerByDate.Instance.log(strRecord, consColor);
         }
 
         /// <summary>
@@ -2580,9 +2564,9 @@ namespace Parser.DTO
                 DateTime localDate = DateTime.Now;
                 string msgErr = "\n[" + localDate.ToShortDateString() + " " + localDate.ToShortTimeString();
                 msgErr += "] Error on MelrovoStructuredDataDecorator.cs:GetHourMinute ";
-                Utils.LSAdapterLoggerByDate.Instance.log(msgErr + e.Message.ToString(), ConsoleColor.DarkYellow);
+                Utils.LSAdapterLoggerByDate.Instance.log(msgErr + e.Message, ConsoleColor.DarkYellow);
                 Utils.LSAdapterLoggerByDate.Instance.log(msgErr + e.InnerException?.ToString(), ConsoleColor.DarkYellow);
-                Utils.LSAdapterLoggerByDate.Instance.log(msgErr + e.StackTrace.ToString(), ConsoleColor.DarkYellow);
+                Utils.LSAdapterLoggerByDate.Instance.log(msgErr + e.StackTrace, ConsoleColor.DarkYellow);
                 Sentry.SentrySdk.CaptureException(e);
             }
             return strMax6digit;
@@ -2607,7 +2591,6 @@ namespace Parser.DTO
 
             try
             {
-                int len = strMax6digit.Length;
                 v_segundos += strMax6digit.Substring(strMax6digit.Length - 2, 2);
                 v_segundos = v_segundos.Substring(v_segundos.Length - 2, 2);
 
@@ -2626,9 +2609,9 @@ namespace Parser.DTO
                 DateTime localDate = DateTime.Now;
                 string msgErr = "\n[" + localDate.ToShortDateString() + " " + localDate.ToShortTimeString();
                 msgErr += "] Error on MelrovoStructuredDataDecorator.cs:GetHourMinute ";
-                Utils.LSAdapterLoggerByDate.Instance.log(msgErr + e.Message.ToString(), ConsoleColor.DarkYellow);
+                Utils.LSAdapterLoggerByDate.Instance.log(msgErr + e.Message, ConsoleColor.DarkYellow);
                 Utils.LSAdapterLoggerByDate.Instance.log(msgErr + e.InnerException?.ToString(), ConsoleColor.DarkYellow);
-                Utils.LSAdapterLoggerByDate.Instance.log(msgErr + e.StackTrace.ToString(), ConsoleColor.DarkYellow);
+                Utils.LSAdapterLoggerByDate.Instance.log(msgErr + e.StackTrace, ConsoleColor.DarkYellow);
                 Sentry.SentrySdk.CaptureException(e);
             }
             return strMax6digit;
@@ -2643,13 +2626,13 @@ namespace Parser.DTO
         {
             float fChange = fCurrentPrice - fPreviousPrice;
 
-            float fPercentageChnage = 0;
+            float fPercentageChange = 0;
             if (fCurrentPrice != fPreviousPrice)
             {
-                fPercentageChnage = (float)(fChange * 100.0f / (fPreviousPrice * 1.0f));
+                fPercentageChange = fChange * 100.0f / fPreviousPrice;
             }
 
-            return fPercentageChnage;
+            return fPercentageChange;
         }
     }
 }
