@@ -1681,7 +1681,7 @@ namespace Parser.DTO
 
                             ResultTable["Muestra"] = "533";
                             ResultTable["Usuario"] = oAlarmaSimbolo.Alarma.strUsuario;
-                            ResultTable["FechaAlarma"] = oAlarmaSimbolo.Alarma.FechaAlrama_261.ToString();
+                            ResultTable["FechaAlarma"] = oAlarmaSimbolo.Alarma.FechaAlarma_261.ToString();
                             ResultTable["HoraAlarma"] = oAlarmaSimbolo.Alarma.HoraAlarma_263.ToString();
                             ResultTable["IDAlarma"] = oAlarmaSimbolo.Alarma.IDAlarma_266.ToString();
                             ResultTable["IDTipoAlarma"] = oAlarmaSimbolo.Alarma.IDTipoAlarma_270.ToString();
@@ -1735,7 +1735,7 @@ namespace Parser.DTO
 
                             ResultTable["Muestra"] = "534";
                             ResultTable["Usuario"] = oAlarmaDolar.Alarma.strUsuario;
-                            ResultTable["FechaAlarma"] = oAlarmaDolar.Alarma.FechaAlrama_261.ToString();
+                            ResultTable["FechaAlarma"] = oAlarmaDolar.Alarma.FechaAlarma_261.ToString();
                             ResultTable["HoraAlarma"] = oAlarmaDolar.Alarma.HoraAlarma_263.ToString();
                             ResultTable["IDAlarma"] = oAlarmaDolar.Alarma.IDAlarma_266.ToString();
                             ResultTable["IDTipoAlarma"] = oAlarmaDolar.Alarma.IDTipoAlarma_270.ToString();
@@ -1783,7 +1783,7 @@ namespace Parser.DTO
 
                             ResultTable["Muestra"] = "532";
                             ResultTable["Usuario"] = oAlarmaNotas.Alarma.strUsuario;
-                            ResultTable["FechaAlarma"] = oAlarmaNotas.Alarma.FechaAlrama_261.ToString();
+                            ResultTable["FechaAlarma"] = oAlarmaNotas.Alarma.FechaAlarma_261.ToString();
                             ResultTable["HoraAlarma"] = oAlarmaNotas.Alarma.HoraAlarma_263.ToString();
                             ResultTable["IDAlarma"] = oAlarmaNotas.Alarma.IDAlarma_266.ToString();
                             ResultTable["IDTipoAlarma"] = oAlarmaNotas.Alarma.IDTipoAlarma_270.ToString();

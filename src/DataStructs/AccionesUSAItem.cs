@@ -159,16 +159,15 @@ namespace Parser.DTO.DataStructs
             byte[] bufferMatchedEndiannes=null;
             Boolean isDecompressed = false;
             WS2KLlave2Struct ws2kLlaveTipo2 = new WS2KLlave2Struct();
-            int SimboloArrayLen = 0;
-            byte[] SimboloArray = null;
+            int TamMascara = 0;
+            byte[] Mascara = null;
             int indiceACopiar, LongitudDatos; 
             UInt16 usLongitud;
             int TotalBytesAVariar;
             int TamRawDatoDescomprimido = 0;
-            var isBufferLittleEndianLocal = isBufferLittleEndian;
             if (buffer != null)
             {               
-                if (isBufferLittleEndianLocal != BitConverter.IsLittleEndian)
+                if (isBufferLittleEndian != BitConverter.IsLittleEndian)
                 {
                     bufferMatchedEndiannes[0] = buffer[3];
                     bufferMatchedEndiannes[1] = buffer[2];
@@ -228,8 +227,7 @@ namespace Parser.DTO.DataStructs
                         return;
                     }
                     datosRawArr = Utils.Util.copyByteArray(bufferMatchedEndiannes, indiceACopiar, indiceACopiar + TotalBytesAVariar);                                      
-                    byte[] datosRawArrDescomprimido2 = Descompresion.Expande(datosRawArr, TotalBytesAVariar, out TamRawDatoDescomprimido);
-                    datosRawArrDescomprimido = datosRawArrDescomprimido2;
+                    datosRawArrDescomprimido = Descompresion.Expande(datosRawArr, TotalBytesAVariar, out TamRawDatoDescomprimido);
                     isDecompressed=true;
                 }
                 else
@@ -253,80 +251,80 @@ namespace Parser.DTO.DataStructs
                 int indiceCopiarDatosRaw = 0;
                 if (datosRawArrDescomprimido.Length != 0)
                 {
-                    SimboloArrayLen = datosRawArrDescomprimido[indiceCopiarDatosRaw]; indiceCopiarDatosRaw += 1;
-                    if (SimboloArrayLen > datosRawArrDescomprimido.Length - indiceCopiarDatosRaw)
+                    TamMascara = datosRawArrDescomprimido[indiceCopiarDatosRaw]; indiceCopiarDatosRaw += 1;
+                    if (TamMascara > datosRawArrDescomprimido.Length - indiceCopiarDatosRaw)
                     {
                         return;
                     }
-                    SimboloArray = new byte[SimboloArrayLen];
-                    for (int j = 0; j < SimboloArrayLen; j++)
+                    Mascara = new byte[TamMascara];
+                    for (int j = 0; j < TamMascara; j++)
                     {
-                        SimboloArray[j] = datosRawArrDescomprimido[indiceCopiarDatosRaw];
+                        Mascara[j] = datosRawArrDescomprimido[indiceCopiarDatosRaw];
                         indiceCopiarDatosRaw += 1;
                     }
                     int i = 0;
-                    if (SimboloArrayLen >= 1)
+                    if (TamMascara >= 1)
                     {
-                        byte SimboloArray0 = SimboloArray[i];
-                        this.banderaTipoMovimiento = ((SimboloArray0 & MASK_TIPO_MOVIMIENTO) != 0);
-                        this.banderaPosturaVenta_Precio = ((SimboloArray0 & MASK_POSTURA_VENTA_PRECIO) != 0);
-                        this.banderaPosturaVenta_Bolsa = ((SimboloArray0 & MASK_POSTURA_VENTA_BOLSA) != 0);
-                        this.banderaPosturaVenta_Fecha = ((SimboloArray0 & MASK_POSTURA_VENTA_FECHA) != 0);
-                        this.banderaPosturaVenta_Hora = ((SimboloArray0 & MASK_POSTURA_VENTA_HORA) != 0);
-                        this.banderaPosturaVenta_Volumen = ((SimboloArray0 & MASK_POSTURA_VENTA_VOLUMEN) != 0);
-                        this.banderaPosturaCompra_Precio = ((SimboloArray0 & MASK_POSTURA_COMPRA_PRECIO) != 0);
-                        this.banderaPosturaCompra_Bolsa = ((SimboloArray0 & MASK_POSTURA_COMPRA_BOLSA) != 0);
+                        byte Mascara0 = Mascara[i];
+                        this.banderaTipoMovimiento = ((Mascara0 & MASK_TIPO_MOVIMIENTO) != 0);
+                        this.banderaPosturaVenta_Precio = ((Mascara0 & MASK_POSTURA_VENTA_PRECIO) != 0);
+                        this.banderaPosturaVenta_Bolsa = ((Mascara0 & MASK_POSTURA_VENTA_BOLSA) != 0);
+                        this.banderaPosturaVenta_Fecha = ((Mascara0 & MASK_POSTURA_VENTA_FECHA) != 0);
+                        this.banderaPosturaVenta_Hora = ((Mascara0 & MASK_POSTURA_VENTA_HORA) != 0);
+                        this.banderaPosturaVenta_Volumen = ((Mascara0 & MASK_POSTURA_VENTA_VOLUMEN) != 0);
+                        this.banderaPosturaCompra_Precio = ((Mascara0 & MASK_POSTURA_COMPRA_PRECIO) != 0);
+                        this.banderaPosturaCompra_Bolsa = ((Mascara0 & MASK_POSTURA_COMPRA_BOLSA) != 0);
                     }
-                    if (SimboloArrayLen >= 2)
+                    if (TamMascara >= 2)
                     {
                         i += 1;
-                        byte SimboloArray1 = SimboloArray[i];
-                        this.banderaPosturaCompra_Fecha = ((SimboloArray1 & MASK_POSTURA_COMPRA_FECHA) != 0);
-                        this.banderaPosturaCompra_Hora = ((SimboloArray1 & MASK_POSTURA_COMPRA_HORA) != 0);
-                        this.banderaPosturaCompra_Volumen = ((SimboloArray1 & MASK_POSTURA_COMPRA_VOLUMEN) != 0);
-                        this.banderaHecho_Precio = ((SimboloArray1 & MASK_HECHO_PRECIO) != 0);
-                        this.banderaHecho_Bolsa = ((SimboloArray1 & MASK_HECHO_BOLSA) != 0);
-                        this.banderaHecho_Fecha = ((SimboloArray1 & MASK_HECHO_FECHA) != 0);
-                        this.banderaHecho_Hora = ((SimboloArray1 & MASK_HECHO_HORA) != 0);
-                        this.banderaHecho_Volumen = ((SimboloArray1 & MASK_HECHO_VOLUMEN) != 0);
+                        byte Mascara1 = Mascara[i];
+                        this.banderaPosturaCompra_Fecha = ((Mascara1 & MASK_POSTURA_COMPRA_FECHA) != 0);
+                        this.banderaPosturaCompra_Hora = ((Mascara1 & MASK_POSTURA_COMPRA_HORA) != 0);
+                        this.banderaPosturaCompra_Volumen = ((Mascara1 & MASK_POSTURA_COMPRA_VOLUMEN) != 0);
+                        this.banderaHecho_Precio = ((Mascara1 & MASK_HECHO_PRECIO) != 0);
+                        this.banderaHecho_Bolsa = ((Mascara1 & MASK_HECHO_BOLSA) != 0);
+                        this.banderaHecho_Fecha = ((Mascara1 & MASK_HECHO_FECHA) != 0);
+                        this.banderaHecho_Hora = ((Mascara1 & MASK_HECHO_HORA) != 0);
+                        this.banderaHecho_Volumen = ((Mascara1 & MASK_HECHO_VOLUMEN) != 0);
                     }
-                    if (SimboloArrayLen >= 3)
+                    if (TamMascara >= 3)
                     {
                         i += 1;
-                        byte SimboloArray2 = SimboloArray[i];
-                        this.banderaPrecioApertura = ((SimboloArray2 & MASK_PRECIO_APERTURA) != 0);
-                        this.banderaPrecioMaximo = ((SimboloArray2 & MASK_PRECIO_MAXIMO) != 0);
-                        this.banderaPrecioMinimo = ((SimboloArray2 & MASK_PRECIO_MINIMO) != 0);
-                        this.banderaConvenio = ((SimboloArray2 & MASK_CONVENIO) != 0);
-                        this.banderaVolumenAcumulado = ((SimboloArray2 & MASK_VOLUMEN_ACUMULADO) != 0);
-                        this.banderaNumeroOperaciones = ((SimboloArray2 & MASK_NUMERO_OPERACIONES) != 0);
-                        this.banderaPrecioCierre = ((SimboloArray2 & MASK_PRECIO_CIERRE) != 0);
-                        this.banderaFechaPrecioCierre = ((SimboloArray2 & MASK_FECHA_PRECIO_CIERRE) != 0);
+                        byte Mascara2 = Mascara[i];
+                        this.banderaPrecioApertura = ((Mascara2 & MASK_PRECIO_APERTURA) != 0);
+                        this.banderaPrecioMaximo = ((Mascara2 & MASK_PRECIO_MAXIMO) != 0);
+                        this.banderaPrecioMinimo = ((Mascara2 & MASK_PRECIO_MINIMO) != 0);
+                        this.banderaConvenio = ((Mascara2 & MASK_CONVENIO) != 0);
+                        this.banderaVolumenAcumulado = ((Mascara2 & MASK_VOLUMEN_ACUMULADO) != 0);
+                        this.banderaNumeroOperaciones = ((Mascara2 & MASK_NUMERO_OPERACIONES) != 0);
+                        this.banderaPrecioCierre = ((Mascara2 & MASK_PRECIO_CIERRE) != 0);
+                        this.banderaFechaPrecioCierre = ((Mascara2 & MASK_FECHA_PRECIO_CIERRE) != 0);
                     }
-                    if (SimboloArrayLen >= 4)
+                    if (TamMascara >= 4)
                     {
                         i += 1;
-                        byte SimboloArray3 = SimboloArray[i];
-                        this.banderaRaiz = ((SimboloArray3 & MASK_RAIZ) != 0);
-                        this.banderaFechaExpiracion = ((SimboloArray3 & MASK_FECHA_EXPIRACION) != 0);
-                        this.banderaPrecioEjercicio = ((SimboloArray3 & MASK_PRECIO_EJERCICIO) != 0);
-                        this.banderaIndicadorPutCall = ((SimboloArray3 & MASK_INDICADOR_PUT_CALL) != 0);
-                        this.banderaContratosPorVencer = ((SimboloArray3 & MASK_CONTRATOS_POR_VENCER) != 0);
-                        this.banderaTipoMercado = ((SimboloArray3 & MASK_TIPO_MERCADO) != 0);
-                        this.banderaTipoValor = ((SimboloArray3 & MASK_TIPO_VALOR) != 0);
-                        this.banderaCodigoPais = ((SimboloArray3 & MASK_CODIGO_PAIS) != 0);
+                        byte Mascara3 = Mascara[i];
+                        this.banderaRaiz = ((Mascara3 & MASK_RAIZ) != 0);
+                        this.banderaFechaExpiracion = ((Mascara3 & MASK_FECHA_EXPIRACION) != 0);
+                        this.banderaPrecioEjercicio = ((Mascara3 & MASK_PRECIO_EJERCICIO) != 0);
+                        this.banderaIndicadorPutCall = ((Mascara3 & MASK_INDICADOR_PUT_CALL) != 0);
+                        this.banderaContratosPorVencer = ((Mascara3 & MASK_CONTRATOS_POR_VENCER) != 0);
+                        this.banderaTipoMercado = ((Mascara3 & MASK_TIPO_MERCADO) != 0);
+                        this.banderaTipoValor = ((Mascara3 & MASK_TIPO_VALOR) != 0);
+                        this.banderaCodigoPais = ((Mascara3 & MASK_CODIGO_PAIS) != 0);
                     }
-                    if (SimboloArrayLen >= 5)
+                    if (TamMascara >= 5)
                     {
                         i += 1;
-                        byte SimboloArray4 = SimboloArray[i];
-                        this.banderaProveedor = ((SimboloArray4 & MASK_PROVEEDOR) != 0);
+                        byte Mascara4 = Mascara[i];
+                        this.banderaProveedor = ((Mascara4 & MASK_PROVEEDOR) != 0);
                     }
-                    if (SimboloArrayLen >= 6)
+                    if (TamMascara >= 6)
                     {
                         i += 1;
-                        byte SimboloArray5 = SimboloArray[i];
-                        this.banderaLlaveWS2K = ((SimboloArray5 & MASK_LLAVE_WS2000) != 0);
+                        byte Mascara5 = Mascara[i];
+                        this.banderaLlaveWS2K = ((Mascara5 & MASK_LLAVE_WS2000) != 0);
                     }
                     if (this.banderaTipoMovimiento == true)
                     {

@@ -31,7 +31,7 @@ namespace Parser.DTO.DataStructs {
 		public byte[] Encabezado_276;
 		public ushort LongitudStringFuente_532;
 		public byte[] Fuente_534;
-		public ushort LongitudStringFilto_790;
+		public ushort LongitudStringFiltro_790;
 		public byte[] Filtro_792;
 		public ushort Hora_1048;
 		public byte[] Color_1050;
@@ -110,10 +110,10 @@ namespace Parser.DTO.DataStructs {
 			}
 			if (MaskNotas_3.Length > 1) {
 				if ((MaskNotas_3[1] & B1) != 0) {
-					LongitudStringFilto_790 = System.BitConverter.ToUInt16(buffer, index);
+					LongitudStringFiltro_790 = System.BitConverter.ToUInt16(buffer, index);
 					index += 2;
-					Filtro_792 = Utils.Util.copyByteArray(buffer, index, index + LongitudStringFilto_790);
-					index += LongitudStringFilto_790;
+					Filtro_792 = Utils.Util.copyByteArray(buffer, index, index + LongitudStringFiltro_790);
+					index += LongitudStringFiltro_790;
 				}
 				if ((MaskNotas_3[1] & B2) != 0) {
 					Hora_1048 = System.BitConverter.ToUInt16(buffer, index);

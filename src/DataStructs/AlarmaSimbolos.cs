@@ -18,7 +18,7 @@ namespace Parser.DTO.DataStructs
 
         public bool isDolar = false;
 
-        public AlarmasStruct alarmaSombolosStruct;
+        public AlarmasStruct alarmaSimbolosStruct;
         
         public Alarmas Alarma;
 

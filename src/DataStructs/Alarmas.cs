@@ -15,12 +15,12 @@ namespace Parser.DTO.DataStructs {
 
 		public AlarmasStruct AlarmasStruct;
 		public ushort Bytes_0;
-		public ushort LonitudString_2;
+		public ushort LongitudString_2;
 		public byte[] usuario_4;
 		public string strUsuario;
 		public byte[] GrupoAlarmas_260;
 		public string strGrupoAlarmas;
-		public ushort FechaAlrama_261;
+		public ushort FechaAlarma_261;
 		public uint HoraAlarma_263;
 		public uint IDAlarma_266;
 		public ushort IDTipoAlarma_270;
@@ -44,17 +44,17 @@ namespace Parser.DTO.DataStructs {
 			Bytes_0 = System.BitConverter.ToUInt16(buffer, iWalkerStruct);
 			iWalkerStruct += 2;
 
-			LonitudString_2 = System.BitConverter.ToUInt16(buffer, iWalkerStruct);
+			LongitudString_2 = System.BitConverter.ToUInt16(buffer, iWalkerStruct);
 			iWalkerStruct += 2;
 
-			usuario_4 = Utils.Util.copyByteArray(buffer, iWalkerStruct, iWalkerStruct + LonitudString_2);
+			usuario_4 = Utils.Util.copyByteArray(buffer, iWalkerStruct, iWalkerStruct + LongitudString_2);
 			strUsuario = Utils.Util.getStringFromByteArray(usuario_4);
-			iWalkerStruct += LonitudString_2;
+			iWalkerStruct += LongitudString_2;
 
 			GrupoAlarmas_260 = Utils.Util.copyByteArray(buffer, iWalkerStruct, iWalkerStruct + 1);
 			iWalkerStruct += 1;
 
-			FechaAlrama_261 = System.BitConverter.ToUInt16(buffer, iWalkerStruct);
+			FechaAlarma_261 = System.BitConverter.ToUInt16(buffer, iWalkerStruct);
 			iWalkerStruct += 2;
 
 			HoraAlarma_263 = System.BitConverter.ToUInt32(buffer, iWalkerStruct);
@@ -90,7 +90,7 @@ namespace Parser.DTO.DataStructs {
 			this.AlarmasStruct = Utils.Util.ByteArrayToStructure<AlarmasStruct>(rawData);
 			setVariablesMatchBufferEndiannes(rawData, isBufferLittleEndian);
 
-			byte[] dataChunk = Utils.Util.copyByteArray(rawData, Bytes_0, rawData.Length - 0);
+			byte[] dataChunk = Utils.Util.copyByteArray(rawData, Bytes_0, rawData.Length);
 
 			if (GrupoAlarmas_260[0] == NOTAS_DATATYPE) {
 				_AlarmaNotas = new AlarmaNotas();
@@ -102,9 +102,9 @@ namespace Parser.DTO.DataStructs {
 				_AlarmaSimbolos.fillVariables(dataChunk, false, this);
 				_AlarmaSimbolos.StructHeaderDatos = this.StructHeaderDatos;
 				if (!_AlarmaSimbolos.isDolar)
-					this.GrupoAlarmas_260[0] = 1;
+					this.GrupoAlarmas_260[0] = (byte)SIMBOLOS_DATATYPE;
 				else
-					this.GrupoAlarmas_260[0] = 3;
+					this.GrupoAlarmas_260[0] = (byte)DOLLAR_DATATYPE;
 
 			}
 		}

@@ -15,7 +15,7 @@ namespace Parser.DTO.DataStructs
         [MarshalAs(UnmanagedType.U2), FieldOffset(0)]
         public ushort Bytes_0;       //0
         [MarshalAs(UnmanagedType.U2), FieldOffset(2)]
-        public ushort LonitudString_2; //2
+        public ushort LongitudString_2; //2
         /// <summary>
         /// Only the first byte is mapped here. No field covers bytes 5 to 259, so that 255-byte
         /// span is reachable only through Size and has to be read from the raw buffer at offset 4.
@@ -26,7 +26,7 @@ namespace Parser.DTO.DataStructs
         [FieldOffset(260)]
         public byte GrupoAlarmas_260;  //260
         [MarshalAs(UnmanagedType.U2), FieldOffset(261)]
-        public ushort FechaAlrama_261;  //261
+        public ushort FechaAlarma_261;  //261
         [MarshalAs(UnmanagedType.U4), FieldOffset(262)]
         public uint HoraAlarma_263;    //262
         [MarshalAs(UnmanagedType.U4), FieldOffset(266)]

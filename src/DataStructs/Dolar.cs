@@ -98,7 +98,7 @@ namespace Parser.DTO.DataStructs
                 dolarItem.IsRawDataEncrypted = false;
                 dolarItem.fillVariables(parcialRawData, Utils.Util.isBufferLittleEndian,this.Fecha_0);
                 dolarItem.StructHeaderDatos = this.StructHeaderDatos;
-                TotalBytesAVariar = (int)dolarItem.getHeaderTotalBytes();
+                TotalBytesAVariar = dolarItem.getHeaderTotalBytes();
                 HeaderTotalBytes_variable += TotalBytesAVariar;
                 dolarItems.Add(dolarItem);
             }

@@ -184,8 +184,6 @@ namespace Parser.DTO.DataStructs
             this.Proveedor = Util.copyByteArray(aux, k, k + this.btTamProveedor_13);
             k = k + this.btTamProveedor_13;
 
-            string stringProveedor = Util.getStringFromByteArray(this.Proveedor);
-
             byte[] Buffer_Auxiliar = Util.copyByteArray(aux, k, aux.Length);
 
             if (this.bIsContainCompressed)
@@ -201,8 +199,7 @@ namespace Parser.DTO.DataStructs
                 Buffer_Auxiliar = Util.TruncateByteArray(Buffer_Auxiliar, iTamDescompresion);
                 if (ErrorLog != CompressionErrorCodes.OK_NO_ERROR)
                 {
-                    CompressionErrorException ex = new CompressionErrorException("Error en descompression. Codigo: " + ErrorLog);
-                    throw ex;
+                    throw new CompressionErrorException("Error en descompression. Codigo: " + ErrorLog);
                 }
 
             }

@@ -122,12 +122,12 @@ namespace Parser.DTO.DataStructs
                 if ((_bMascara[0] & BIT_FLAG_2) != 0) { Hora_2 = BitConverter.ToUInt32(buffer, acumulador); acumulador += 4; System.Diagnostics.Debug.WriteLine("Hora: " + Hora_2);}
                 // 8-byte double after the 4-byte Hora. With all fields present it starts at offset
                 // 6.
-                if ((_bMascara[0] & BIT_FLAG_3) != 0) { StrippedSpread_6 = BitConverter.ToDouble(buffer, acumulador); acumulador += 8; System.Diagnostics.Debug.WriteLine("Striped Spread: "+StrippedSpread_6);} 
+                if ((_bMascara[0] & BIT_FLAG_3) != 0) { StrippedSpread_6 = BitConverter.ToDouble(buffer, acumulador); acumulador += 8; System.Diagnostics.Debug.WriteLine("Stripped Spread: "+StrippedSpread_6);} 
                 if ((_bMascara[0] & BIT_FLAG_4) != 0) { StrippedSpreadChange_14 = BitConverter.ToUInt16(buffer, acumulador); acumulador += 2; System.Diagnostics.Debug.WriteLine("Stripped Spread Change: " + StrippedSpreadChange_14); }
                 if ((_bMascara[0] & BIT_FLAG_5) != 0) { IndexLevel_16 = BitConverter.ToDouble(buffer, acumulador); acumulador += 8; System.Diagnostics.Debug.WriteLine("Index Level: " + IndexLevel_16); }  
-                if ((_bMascara[0] & BIT_FLAG_6) != 0) { DailyReturn_24 = BitConverter.ToSingle(buffer, acumulador); acumulador += 4; System.Diagnostics.Debug.WriteLine("Daly Return: "+ DailyReturn_24); }  
+                if ((_bMascara[0] & BIT_FLAG_6) != 0) { DailyReturn_24 = BitConverter.ToSingle(buffer, acumulador); acumulador += 4; System.Diagnostics.Debug.WriteLine("Daily Return: "+ DailyReturn_24); }  
                 if ((_bMascara[0] & BIT_FLAG_7) != 0) { FaceOS_28 = BitConverter.ToDouble(buffer, acumulador); acumulador += 8; System.Diagnostics.Debug.WriteLine("Face OS: " + FaceOS_28); }
-                if ((_bMascara[0] & BIT_FLAG_8) != 0) { MktCap_36 = BitConverter.ToDouble(buffer, acumulador); acumulador += 8; System.Diagnostics.Debug.WriteLine("NumCompra2: " + MktCap_36);}
+                if ((_bMascara[0] & BIT_FLAG_8) != 0) { MktCap_36 = BitConverter.ToDouble(buffer, acumulador); acumulador += 8; System.Diagnostics.Debug.WriteLine("Mkt Cap: " + MktCap_36);}
             }
             if (_bMascara.Length > 1) 
             { 
@@ -135,12 +135,12 @@ namespace Parser.DTO.DataStructs
                 // Mask byte 1 continues from wherever mask byte 0 stopped. With all eight fields
                 // of byte 0 it starts at 44.
                 if ((_bMascara[1] & BIT_FLAG_1) != 0) { MktCapPctg_44 = BitConverter.ToSingle(buffer, acumulador); acumulador += 4; System.Diagnostics.Debug.WriteLine("Mkt Cap %: " + MktCapPctg_44); } 
-		        if ((_bMascara[1] & BIT_FLAG_2) != 0) { AvrLife_48 = BitConverter.ToSingle(buffer, acumulador); acumulador += 4; System.Diagnostics.Debug.WriteLine("Avrage Life: " + AvrLife_48); } 
+		        if ((_bMascara[1] & BIT_FLAG_2) != 0) { AvrLife_48 = BitConverter.ToSingle(buffer, acumulador); acumulador += 4; System.Diagnostics.Debug.WriteLine("Average Life: " + AvrLife_48); } 
                 if ((_bMascara[1] & BIT_FLAG_3) != 0) { EIRDuration_52 = BitConverter.ToSingle(buffer, acumulador); acumulador += 4; System.Diagnostics.Debug.WriteLine("EIR Duration: " + EIRDuration_52); }   
                 if ((_bMascara[1] & BIT_FLAG_4) != 0) { BlendedYTM_56 = BitConverter.ToSingle(buffer, acumulador); acumulador += 4; System.Diagnostics.Debug.WriteLine("Blended YTM: " + BlendedYTM_56); } 
 		        if ((_bMascara[1] & BIT_FLAG_5) != 0) { StrippedYTM_60 = BitConverter.ToSingle(buffer, acumulador); acumulador += 4; System.Diagnostics.Debug.WriteLine("Stripped YTM: " + StrippedYTM_60); }
                 // The one 8-byte value in this group. The others are 4-byte floats.
-                if ((_bMascara[1] & BIT_FLAG_6) != 0) { BlendedSpread_64 = BitConverter.ToDouble(buffer, acumulador); acumulador += 8; System.Diagnostics.Debug.WriteLine("Blended Spreaad: " + BlendedSpread_64); }     
+                if ((_bMascara[1] & BIT_FLAG_6) != 0) { BlendedSpread_64 = BitConverter.ToDouble(buffer, acumulador); acumulador += 8; System.Diagnostics.Debug.WriteLine("Blended Spread: " + BlendedSpread_64); }     
                 if ((_bMascara[1] & BIT_FLAG_7) != 0) { SpreadDuration_72 = BitConverter.ToSingle(buffer, acumulador); acumulador += 4; System.Diagnostics.Debug.WriteLine("Spread Duration: " + SpreadDuration_72); } 
                 // Last field of mask byte 1. With everything present it ends at offset 80, where
                 // MTDChangePctg_80 begins.
