@@ -91,8 +91,6 @@ namespace Parser.DataFeed
                             Deprecated_Data = 0,
                             DataSizeTotalBytes = 0;
 
-        private static bool ProfPostInt = false;
-
         private static long   est_TORRIRIAHechoMercadoCapitales = 0,
                                 est_TORRIRIAIndiceSectorial = 0,
                                 est_TORRIRIAIndiceIPC = 0,
@@ -1105,10 +1103,6 @@ namespace Parser.DataFeed
                                                                         IsRawDataEncrypted = false
                                                                     };
                                                                     profPosturasInt.fillVariables(rawData: checkedData, isBufferLittleEndian: Util.isBufferLittleEndian);
-                                                                    // ProfPostInt is set as soon as one integrated depth
-                                                                    // record has been decoded. It stays set for the life
-                                                                    // of the process.
-                                                                    ProfPostInt = true;
 
                                                                     if (profPosturasInt._profPosturas10Integrado != null)
                                                                     {
