@@ -157,11 +157,10 @@ namespace Parser.DTO.DataStructs
         {
 
             byte[] bufferMatchedEndiannes=null;
-            Boolean isDecompressed = false;
             WS2KLlave2Struct ws2kLlaveTipo2 = new WS2KLlave2Struct();
             int TamMascara = 0;
             byte[] Mascara = null;
-            int indiceACopiar, LongitudDatos; 
+            int indiceACopiar;
             UInt16 usLongitud;
             int TotalBytesAVariar;
             int TamRawDatoDescomprimido = 0;
@@ -191,7 +190,6 @@ namespace Parser.DTO.DataStructs
                     bufferMatchedEndiannes = buffer;
                 }
                 indiceACopiar = 0;
-                LongitudDatos = 0;
                 TotalBytesAVariar = 0;
                 usLongitud = BitConverter.ToUInt16(bufferMatchedEndiannes, indiceACopiar); indiceACopiar += 2;
                 if (this.StructHeaderDatos.usTipo_0 != (ushort)TipoStrucDatos.AccionesUSAVersionMD)
@@ -228,7 +226,6 @@ namespace Parser.DTO.DataStructs
                     }
                     datosRawArr = Utils.Util.copyByteArray(bufferMatchedEndiannes, indiceACopiar, indiceACopiar + TotalBytesAVariar);                                      
                     datosRawArrDescomprimido = Descompresion.Expande(datosRawArr, TotalBytesAVariar, out TamRawDatoDescomprimido);
-                    isDecompressed=true;
                 }
                 else
                 {
@@ -245,7 +242,6 @@ namespace Parser.DTO.DataStructs
                         return;
                     }
                     datosRawArrDescomprimido = Utils.Util.copyByteArray(bufferMatchedEndiannes, indiceACopiar, indiceACopiar + TotalBytesAVariar);
-                    isDecompressed = false;
                 }
 
                 int indiceCopiarDatosRaw = 0;

@@ -38,8 +38,6 @@ namespace Parser.DTO.DataStructs {
 		public ushort ServicioNuevo_1306;
 		public ushort Producto_1308;
 
-		private string strTamMaskNotas;
-		private int intTamMaskNotas;
 
 		public override StructuredData Clone() {
 			return MemberwiseClone() as AlarmaNotas;
