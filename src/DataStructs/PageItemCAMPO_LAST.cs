@@ -7,7 +7,7 @@ namespace Parser.DTO.DataStructs
     public class PageItemCAMPO_LAST : StructuredData
     {
         public static readonly int INVALID_RESULT = -1;
-        private static readonly ushort MASK_EXENDED_FILED = 32768;       
+        private static readonly ushort MASK_EXTENDED_FIELD = 32768;       
         private int HeaderTotalBytes_variable = PageItemCAMPO_LAST.INVALID_RESULT;
 
         public bool IsRawDataEncrypted = true;
@@ -80,20 +80,19 @@ namespace Parser.DTO.DataStructs
                     tmpBuffer = buffer;
                 }
             }
-            string dtrq = Util.getStringFromByteArray(tmpBuffer);
             int offset = 0;
             sNumero_Campo_0 = BitConverter.ToUInt16(tmpBuffer, offset);
             offset += 2;
             byLongitud_2 = tmpBuffer[offset];
             offset += 1;
-            if (sNumero_Campo_0 >= PageItemCAMPO_LAST.MASK_EXENDED_FILED)
+            if (sNumero_Campo_0 >= PageItemCAMPO_LAST.MASK_EXTENDED_FIELD)
             {
                 isExtendedField = true;
             }
 
-            if (sNumero_Campo_0 >= PageItemCAMPO_LAST.MASK_EXENDED_FILED)
+            if (sNumero_Campo_0 >= PageItemCAMPO_LAST.MASK_EXTENDED_FIELD)
             {
-                sNumero_Campo_0 = (ushort)(sNumero_Campo_0 - PageItemCAMPO_LAST.MASK_EXENDED_FILED);
+                sNumero_Campo_0 = (ushort)(sNumero_Campo_0 - PageItemCAMPO_LAST.MASK_EXTENDED_FIELD);
             }
 
             if (isExtendedField)

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Parser.DTO.DataStructs;
 using Parser.Utils;
 
 namespace Parser.DTO.DataStructs

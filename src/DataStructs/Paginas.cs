@@ -83,8 +83,7 @@ namespace Parser.DTO.DataStructs
 
         public override StructuredData Clone()
         {
-            Paginas ret = MemberwiseClone() as Paginas;
-            return ret;
+            return MemberwiseClone() as Paginas;
         }
 
         public override int getHeaderTotalBytes()

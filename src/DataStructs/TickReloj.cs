@@ -37,10 +37,7 @@ namespace Parser.DTO.DataStructs
         /// </summary>
         public override StructuredData Clone()
         {
-            StructuredData structuredDataClone = (StructuredData)this.MemberwiseClone
-              ();
-
-            return structuredDataClone;
+            return (StructuredData)this.MemberwiseClone();
         }
 
         public override int getHeaderTotalBytes()
