@@ -189,7 +189,6 @@ namespace Parser.DataFeed
                 LSAdapterLoggerByDate.Instance.log("DataParser: ", ConsoleColor.Red);
                 LSAdapterLoggerByDate.Instance.log(ex.Message + ". " + ex.StackTrace, ConsoleColor.Red);
                 SentrySdk.CaptureException(ex);
-                return;
             }
         }
 
@@ -862,7 +861,7 @@ namespace Parser.DataFeed
                                                             }
                                                         case StructuredDataType.NONE:
                                                             {
-                                                                Console.WriteLine("Desechado Datos None", ConsoleColor.DarkYellow);
+                                                                Console.WriteLine("Desechado Datos None");
                                                                 est_NONE++;
                                                                 break;
                                                             }
