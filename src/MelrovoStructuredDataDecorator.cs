@@ -1868,11 +1868,11 @@ namespace Parser.DTO
                             // The date is a day count where 1 means 1961-01-01. Example: 366 adds
                             // 365 days and gives 1962-01-01. The start date's 01:01:01.001 time
                             // part never shows in the day-level formats below.
-                            int TimeUL = tickReloj.Fecha_12 - 1;
+                            int iDias = tickReloj.Fecha_12 - 1;
                             GregorianCalendar gcal = new GregorianCalendar();
                             DateTime startDate = gcal.ToDateTime(1961, 1, 1, 1, 1, 1, 1);
 
-                            DateTime dateAndTime = startDate.AddDays(TimeUL);
+                            DateTime dateAndTime = startDate.AddDays(iDias);
 
                             // "MMMM" gives the full month name in the host culture. Example:
                             // "01-enero-62" under a Spanish locale.
